@@ -1,0 +1,16 @@
+public class PriestAbilityCard61 : SpecificCard {
+
+	public PriestAbilityCard61() {
+	}
+
+	/// <summary>
+	/// Sets only the fixed card data on the parent card.
+	/// </summary>
+	public override void Init() {
+		parent.rarity = RarityEnum.Common;
+		parent.usableBy = UsableBy.Priest;
+		parent.cardType = CardTypeEnum.Ability;
+		parent.castCost = 3;
+
+	}
+}

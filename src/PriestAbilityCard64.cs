@@ -1,0 +1,15 @@
+public class PriestAbilityCard64 : SpecificCard {
+
+	public PriestAbilityCard64() {
+	}
+
+	/// <summary>
+	/// Sets only the fixed card data on the parent card.
+	/// </summary>
+	public override void Init() {
+		parent.rarity = RarityEnum.Common;
+		parent.usableBy = UsableBy.Priest;
+		parent.cardType = CardTypeEnum.Ability;
+		parent.castCost = 4;
+	}
+}
