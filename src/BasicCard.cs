@@ -170,7 +170,7 @@ public class BasicCard : MonoBehaviour {
 		// add attack,health or durability
 		ShadowEraCard thisCard = new ShadowEraCard(gameWalletCardID, currentExpansionSet, 0);
 	
-		if (thisCard.cardType == CardTypeEnum.Spell || thisCard.cardType == CardTypeEnum.Ally) {
+		if (thisCard.cardType == CardTypeEnum.Hero || thisCard.cardType == CardTypeEnum.Ally) {
 			tfHealth.gameObject.active = true;
 			string bgpath = "cards/numbers/" + thisCard.curHealth;
 			Texture bg = Resources.Load(bgpath) as Texture;

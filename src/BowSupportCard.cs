@@ -38,7 +38,7 @@ public class BowSupportCard : SpecificCard {
 				for (int j = 0; j < card.attachedCards.Count; j++) {
 					// A bow already carrying card 81 of the Shadows set is skipped, so each bow
 					// holds at most one of these.
-					if (card.attachedCards[j].cardNumber == 81 && card.attachedCards[j].cardSet == CardSet.Shadows){
+					if (card.attachedCards[j].cardNumber == 81 && card.attachedCards[j].cardSet == CardSet.Crystals){
 						valid = false;
 					}
 				}

@@ -15,7 +15,7 @@ public class TurnBuffDefenderCard : SpecificCard
 	public override void Init()
 	{
 		parent.rarity = RarityEnum.Common;
-		parent.usableBy = UsableBy.Shadow | UsableBy.Light;
+		parent.usableBy = UsableBy.Shadow | UsableBy.Human;
 		parent.cardType = CardTypeEnum.Ability;
 		parent.castCost = 3;
 	}

@@ -12,7 +12,7 @@ public class NonItemRemovalCard : SpecificCard
 	public override void Init()
 	{
 		parent.rarity = RarityEnum.Common;
-		parent.usableBy = UsableBy.Shadow | UsableBy.Light;
+		parent.usableBy = UsableBy.Shadow | UsableBy.Human;
 		parent.cardType = CardTypeEnum.Ability;
 		parent.castCost = 3;
 	}

@@ -13,7 +13,7 @@ public class TimedItemCard : SpecificCard
 	public override void Init()
 	{
 		parent.rarity = RarityEnum.Common;
-		parent.usableBy = UsableBy.Shadow | UsableBy.Light;
+		parent.usableBy = UsableBy.Shadow | UsableBy.Human;
 		parent.cardType = CardTypeEnum.Ability;
 		parent.castCost = 3;
 		turnCounter = 0;

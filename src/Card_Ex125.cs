@@ -11,7 +11,7 @@ public class DrawAbilityItemCard : SpecificCard
 	public override void Init()
 	{
 		parent.rarity = RarityEnum.Common;
-		parent.usableBy = UsableBy.Shadow | UsableBy.Light;
+		parent.usableBy = UsableBy.Shadow | UsableBy.Human;
 		parent.cardType = CardTypeEnum.Ability;
 		parent.isItemCard = true;
 		parent.castCost = 3;

@@ -1,3 +1,4 @@
+using UnityEngine;
 /// <summary>
 /// Weapon that, for an ability cost of 2, turns itself into a 3-attack claw ally and leaves the
 /// item row.

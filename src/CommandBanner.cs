@@ -23,7 +23,7 @@ public class CommandBanner : SpecificCard
     {
         for (int i = 0; i < GameModel.ItemsCount(); i++)
         {
-            if (GameModel.GetItems(i).cardNumber == 117 && GameModel.GetItems(i).cardSet == CardSet.Set1)
+            if (GameModel.GetItems(i).cardNumber == 117 && GameModel.GetItems(i).cardSet == CardSet.Crystals)
             {
                 return false;
             }

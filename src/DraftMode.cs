@@ -713,8 +713,8 @@ public class DraftMode : MonoBehaviour {
 	private List<string> packString;
 
 	private TypeSearch type = TypeSearch.all;
-	private TypeAbilities typeAbility = TypeAbilities.all;
-	private TypeAllies typeAlly = TypeAllies.all;
+	private TypeAbilities typeAbility = TypeAbilities.allAbilities;
+	private TypeAllies typeAlly = TypeAllies.allAllies;
 
 	private string strTypeSearch = "all";
 	private string strTypeAllies = "all Allies";

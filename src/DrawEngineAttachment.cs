@@ -34,7 +34,7 @@ public class DrawEngineAttachment:SpecificCard
         ShadowEraCard hero=GameModel.GetHero();
 		parent.attachedTo=GameModel.GetHero();
 		hero.AttachCard(parent);
-		DoEffect("sfx/PriestBuff",parent.attachedTo);
+		DoEffect("sfx/PriestBuff",parent.attachedTo, 3f);
 	}
 	
 	public override void Detatch()

@@ -31,7 +31,7 @@ public class FreezeSpell:SpecificCard
         // Freezing and discarding wait for the animation callback, so targets must stay set until
         // then.
         DoEffect("sfx/FreezeMage", targets[0], 2,
-                 new Gameplay.CallbackFunction(this.AnimationDone));
+                 new Gameplay.CallbackFunction(this.AnimationDone), false);
     }
 
     public void AnimationDone()

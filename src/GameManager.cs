@@ -2949,7 +2949,7 @@ public class GameManager : MonoBehaviour {
         return 1;
     }
 
-    public static void GetGUISkin() {
+    public static GUISkin GetGUISkin() {
         if (GetGUIScale() == 4) {
             if (guiSkin2048 == null) {
                 guiSkin2048 = (GUISkin)Resources.Load("GUI/GUISkin2048");
@@ -2971,6 +2971,7 @@ public class GameManager : MonoBehaviour {
             
             GUI.skin = guiSkin;
         }
+        return GUI.skin;
     }
 
     public static void LobbyCreateTournament(int size, string type) {

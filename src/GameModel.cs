@@ -1373,6 +1373,10 @@ public class GameModel
 	/// exists, unless the attacker ignores protectors. A null attacker is allowed and just gets
 	/// none of the ignore rules.
 	/// </summary>
+	public static List<ShadowEraCard> GetAttackTargets() {
+		return GetAttackTargets(null, false);
+	}
+
 	public static List<ShadowEraCard> GetAttackTargets(ShadowEraCard attacker, bool doHighlight) 
 	{
 		List<ShadowEraCard> targets = new List<ShadowEraCard>();
@@ -1714,10 +1718,10 @@ public class GameModel
 		targetWeapon = GetWeapon(target);
 		// With this armor the hero's weapon is ignored in combat. The weapon is nulled here rather
 		// than deactivated.
-		if (attackerArmor != null && attackerArmor.cardNumber == 164 && attackerArmor.cardSet == CardSetEnum.Base) { // for invisibility, cant use SetActive since it changes the script on self..
+		if (attackerArmor != null && attackerArmor.cardNumber == 164 && attackerArmor.cardSet == CardSet.Crystals) { // for invisibility, cant use SetActive since it changes the script on self..
 			attackerWeapon = null;
 		}
-		if (targetArmor != null && targetArmor.cardNumber == 164 && targetArmor.cardSet == CardSetEnum.Base) { // for invisibility, cant use SetActive since it changes the script on self..
+		if (targetArmor != null && targetArmor.cardNumber == 164 && targetArmor.cardSet == CardSet.Crystals) { // for invisibility, cant use SetActive since it changes the script on self..
 			targetWeapon = null;
 		}
 
@@ -1764,12 +1768,12 @@ public class GameModel
 		}
 
 		// FLAME TOKEN
-		if (attacker.cardType == CardTypeEnum.Ally && target.cardNumber == 57 && target.cardSet == CardSetEnum.Base) {
+		if (attacker.cardType == CardTypeEnum.Ally && target.cardNumber == 57 && target.cardSet == CardSet.Crystals) {
 			if (attacker.curHealth > 0 && !GraveyardContains(attacker)) {
 				attacker.SetOnFire(target);
 			}
 		}
-		if (target.cardType == CardTypeEnum.Ally && attacker.cardNumber == 57 && attacker.cardSet == CardSetEnum.Base) {
+		if (target.cardType == CardTypeEnum.Ally && attacker.cardNumber == 57 && attacker.cardSet == CardSet.Crystals) {
 			if (target.curHealth > 0 && !GraveyardContains(target)) {
 				target.SetOnFire(attacker);
 			}
@@ -1812,7 +1816,7 @@ public class GameModel
 		int attackDamage = attacker.attack;
 		if (attackerWeapon != null) {
 			attackDamage += attackerWeapon.attack;
-			if (attackerWeapon.cardNumber == 184 && attackerWeapon.cardSet == CardSetEnum.Base) { // HANDY
+			if (attackerWeapon.cardNumber == 184 && attackerWeapon.cardSet == CardSet.Crystals) { // HANDY
 				attackerWeapon.OnSpecialCase();
 			}
 			attackDamage += GetAttackDamageIncrease(attackerWeapon, attackDamage);
@@ -1833,13 +1837,13 @@ public class GameModel
 		if (targetArmor != null) {
 			// This weapon ignores the target armor's flat defense. Armor reductions and on-hit
 			// effects still apply.
-			if (attackerWeapon == null || attackerWeapon.cardNumber != 197 || attackerWeapon.cardSet != CardSetEnum.Base) {
+			if (attackerWeapon == null || attackerWeapon.cardNumber != 197 || attackerWeapon.cardSet != CardSet.Crystals) {
 				attackDamage -= targetArmor.defense;
 			}
 			
-			if (targetArmor.cardNumber == 162 && targetArmor.cardSet == CardSetEnum.Base) { // SWAMP ARMOR
+			if (targetArmor.cardNumber == 162 && targetArmor.cardSet == CardSet.Crystals) { // SWAMP ARMOR
 				attacker.Freeze(2);
-			} else if (targetArmor.cardNumber == 163 && targetArmor.cardSet == CardSetEnum.Base) { // THUNDER ARMOR
+			} else if (targetArmor.cardNumber == 163 && targetArmor.cardSet == CardSet.Crystals) { // THUNDER ARMOR
 				attacker.Damage(1, 0.1f, target, false, false, AttackTypeEnum.Electric);
 			}
 			
@@ -1873,21 +1877,21 @@ public class GameModel
 		// hit really landed.
 		attackDamage = hpBefore - target.curHealth;
 		
-		if (attackDamage > 0 && attacker.cardNumber == 10 && attacker.cardSet == CardSetEnum.Base && target.cardType == CardTypeEnum.Hero) { // BEAR
+		if (attackDamage > 0 && attacker.cardNumber == 10 && attacker.cardSet == CardSet.Crystals && target.cardType == CardTypeEnum.Hero) { // BEAR
 			attacker.OnSpecialCase();
 		}
 
 		// ITEM STUFF
 		if (attackDamage > 0 && attackerWeapon != null) {
 			for (int i = 0; i < attackerWeapon.attachedCards.Count; i++) {
-				if (attackerWeapon.attachedCards[i].cardNumber == 104 && attackerWeapon.attachedCards[i].cardSet == CardSetEnum.Base) { // VENOM
+				if (attackerWeapon.attachedCards[i].cardNumber == 104 && attackerWeapon.attachedCards[i].cardSet == CardSet.Crystals) { // VENOM
 					target.Poison(GetHero(attackerWeapon));
 				}
 			}
 		}
 		// The stolen card index comes from the match id, or qid offline, so every client steals
 		// the same card. It needs a free slot in the attacker's hand and a non-empty enemy hand.
-		if (attackDamage > 0 && attackerArmor != null && attackerArmor.cardNumber == 166 && attackerArmor.cardSet == CardSetEnum.Base && // MASK OF THEFT
+		if (attackDamage > 0 && attackerArmor != null && attackerArmor.cardNumber == 166 && attackerArmor.cardSet == CardSet.Crystals && // MASK OF THEFT
 				target.cardType == CardTypeEnum.Hero && HandCount() < MaxHandSize() &&
 				EnemyHandCount() > 0) {
 			
@@ -1903,7 +1907,7 @@ public class GameModel
 			AddHand(stolenCard);
 		}
 		if (attackDamage > 0 && attackerWeapon != null && target.cardType == CardTypeEnum.Hero 
-				&& attackerWeapon.cardNumber == 195 && attackerWeapon.cardSet == CardSetEnum.Base) { // TAX EVASION
+				&& attackerWeapon.cardNumber == 195 && attackerWeapon.cardSet == CardSet.Crystals) { // TAX EVASION
 			attackerWeapon.OnSpecialCase();
 		}
 		
@@ -1915,15 +1919,15 @@ public class GameModel
 		// KILLED
 		if (target.curHealth <= 0 || GraveyardContains(target)) {
 			// ITEM STUFF
-			if (attackerWeapon != null && attackerWeapon.cardNumber == 185 && attackerWeapon.cardSet == CardSetEnum.Base) { // INTERROGATION
+			if (attackerWeapon != null && attackerWeapon.cardNumber == 185 && attackerWeapon.cardSet == CardSet.Crystals) { // INTERROGATION
 				attackerWeapon.OnSpecialCase();
 			}
-			if (attackerWeapon != null && attackerWeapon.cardNumber == 199 && attackerWeapon.cardSet == CardSetEnum.Base // MEDICINE 
+			if (attackerWeapon != null && attackerWeapon.cardNumber == 199 && attackerWeapon.cardSet == CardSet.Crystals // MEDICINE 
 					&& target.cardType == CardTypeEnum.Ally) {
 				attackerWeapon.OnSpecialCase();
 			}
 			
-			if (attacker.cardNumber == 54 && attacker.cardSet == CardSetEnum.Base && attacker.curHealth > 0 // OGRE
+			if (attacker.cardNumber == 54 && attacker.cardSet == CardSet.Crystals && attacker.curHealth > 0 // OGRE
 					&& !GraveyardContains(attacker) && target.cardType == CardTypeEnum.Ally) {
 				attacker.baseAttack++;
 				attacker.UpdateAttack();
@@ -1936,7 +1940,7 @@ public class GameModel
 		
 		// GENTLEMAN BALLERINA'S KNIFE
 		if (attackDamage > 0 && attackerWeapon != null && target.cardType == CardTypeEnum.Ally 
-				&& attackerWeapon.cardNumber == 200 && attackerWeapon.cardSet == CardSetEnum.Base // GENTLEMAN'S KNIFE
+				&& attackerWeapon.cardNumber == 200 && attackerWeapon.cardSet == CardSet.Crystals // GENTLEMAN'S KNIFE
 				&& target.curHealth > 0 && !GraveyardContains(target)
 				&& HandCount(target.originalOwner) < 7) {
 			// Sends the surviving ally back to its original owner's hand and aborts combat, so it
@@ -1975,7 +1979,7 @@ public class GameModel
 							defendDamage += targetWeapon.attack;
 							defendDamage += GetDefendDamageIncrease(targetWeapon, defendDamage);
 							// This weapon handles its own durability, so it is not reduced here.
-							if (targetWeapon.cardNumber != 194 || targetWeapon.cardSet != CardSetEnum.Base) { // BACKLINER, that has its own script
+							if (targetWeapon.cardNumber != 194 || targetWeapon.cardSet != CardSet.Crystals) { // BACKLINER, that has its own script
 								targetWeapon.DecreaseDurability();
 							}
 							
@@ -1991,7 +1995,7 @@ public class GameModel
 						defendDamage += GetDefendDamageIncrease(target, defendDamage);
 						
 						if (attackerArmor != null) {
-							if (targetWeapon == null || targetWeapon.cardNumber != 197 || targetWeapon.cardSet != CardSetEnum.Base) {
+							if (targetWeapon == null || targetWeapon.cardNumber != 197 || targetWeapon.cardSet != CardSet.Crystals) {
 								defendDamage -= attackerArmor.defense;
 							}
 							
@@ -2036,13 +2040,13 @@ public class GameModel
 						// ITEM STUFF
 						if (defendDamage > 0 && targetWeapon != null) {
 							for (int i = 0; i < targetWeapon.attachedCards.Count; i++) {
-								if (targetWeapon.attachedCards[i].cardNumber == 104 && targetWeapon.attachedCards[i].cardSet == CardSetEnum.Base) { // VENOM
+								if (targetWeapon.attachedCards[i].cardNumber == 104 && targetWeapon.attachedCards[i].cardSet == CardSet.Crystals) { // VENOM
 									attacker.Poison(GetHero(targetWeapon));
 								}
 							}
 						}
 						if (defendDamage > 0 && targetArmor != null && targetArmor.cardNumber == 166 
-								&& targetArmor.cardSet == CardSetEnum.Base && ItemsContains(targetArmor) && attacker.cardType == CardTypeEnum.Hero 
+								&& targetArmor.cardSet == CardSet.Crystals && ItemsContains(targetArmor) && attacker.cardType == CardTypeEnum.Hero 
 								&& EnemyHandCount() < MaxHandSize() && HandCount() > 0) { // MASK OF THEFT
 						
 							int index = 0;
@@ -2062,15 +2066,15 @@ public class GameModel
 						// KILLED
 						if (attacker.curHealth <= 0 || GraveyardContains(attacker)) {
 							// ITEM STUFF
-							if (targetWeapon != null && targetWeapon.cardNumber == 185 && targetWeapon.cardSet == CardSetEnum.Base) { // INTERROGATION
+							if (targetWeapon != null && targetWeapon.cardNumber == 185 && targetWeapon.cardSet == CardSet.Crystals) { // INTERROGATION
 								targetWeapon.OnSpecialCase();
 							}
-							if (targetWeapon != null && targetWeapon.cardNumber == 199 && targetWeapon.cardSet == CardSetEnum.Base // MEDICINE 
+							if (targetWeapon != null && targetWeapon.cardNumber == 199 && targetWeapon.cardSet == CardSet.Crystals // MEDICINE 
 									&& attacker.cardType == CardTypeEnum.Ally) {
 								targetWeapon.OnSpecialCase();
 							}
 							
-							if (target.cardNumber == 54 && target.cardSet == CardSetEnum.Base && target.curHealth > 0 // OGRE
+							if (target.cardNumber == 54 && target.cardSet == CardSet.Crystals && target.curHealth > 0 // OGRE
 									&& !GraveyardContains(target) && attacker.cardType == CardTypeEnum.Ally) {
 								target.baseAttack++;
 								target.UpdateAttack();
@@ -2083,13 +2087,13 @@ public class GameModel
 						
 						// TAX EVASION
 						if (defendDamage > 0 && targetWeapon != null && attacker.cardType == CardTypeEnum.Hero 
-								&& targetWeapon.cardNumber == 195 && targetWeapon.cardSet == CardSetEnum.Base) {
+								&& targetWeapon.cardNumber == 195 && targetWeapon.cardSet == CardSet.Crystals) {
 							targetWeapon.OnSpecialCase();
 						}
 						
 						// GENTLEMEN BALLERINA'S KNIFE
 						if (defendDamage > 0 && targetWeapon != null && attacker.cardType == CardTypeEnum.Ally && targetWeapon.cardNumber == 200 && 
-								targetWeapon.cardSet == CardSetEnum.Base && attacker.curHealth > 0 && !GraveyardContains(attacker) &&
+								targetWeapon.cardSet == CardSet.Crystals && attacker.curHealth > 0 && !GraveyardContains(attacker) &&
 								HandCount(attacker.originalOwner) < 7) {
 							attacker.ResetCard();
 							RemoveAlly(attacker);
@@ -2116,11 +2120,11 @@ public class GameModel
 			attacker.attackCount++;
 			
 			for (int i = 0; i < attacker.attachedCards.Count; i++) {
-				if (attacker.attachedCards[i].cardNumber == 114 && attacker.attachedCards[i].cardSet == CardSetEnum.Base && attacker.attackCount < 2) { // QUICKSILVER
+				if (attacker.attachedCards[i].cardNumber == 114 && attacker.attachedCards[i].cardSet == CardSet.Crystals && attacker.attackCount < 2) { // QUICKSILVER
 					exhausted = false;
 				}
 				
-				if (attacker.attachedCards[i].cardNumber == 84 && attacker.attachedCards[i].cardSet == CardSetEnum.Base && attacker.attackCount < 2) { // BONE CLUB
+				if (attacker.attachedCards[i].cardNumber == 84 && attacker.attachedCards[i].cardSet == CardSet.Crystals && attacker.attackCount < 2) { // BONE CLUB
 					exhausted = false;
 				}
 			}

@@ -35,7 +35,7 @@ public class HeroAuraAttachment:SpecificCard
         ShadowEraCard hero=GameModel.GetHero();
 		parent.attachedTo=GameModel.GetHero();
 		hero.AttachCard(parent);
-		DoEffect("sfx/PriestBuff",hero);
+		DoEffect("sfx/PriestBuff",hero, 3f);
 	}
 	
 	public override void Detatch()

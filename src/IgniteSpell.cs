@@ -34,7 +34,7 @@ public class IgniteSpell:SpecificCard
     {
         // The fire is set in the callback after the 3-second animation.
         DoEffect("sfx/FlameMage", targets[0], 3,
-                 new Gameplay.CallbackFunction(this.AnimationDone));
+                 new Gameplay.CallbackFunction(this.AnimationDone), false);
     }
     public void AnimationDone()
     {

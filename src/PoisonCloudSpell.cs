@@ -36,7 +36,7 @@ public class PoisonCloudSpell:SpecificCard
     {
         // Poison and discard happen in the callback after the 2-second animation.
         DoEffect("sfx/PoisonGasMage", targets[0], 2.0f,
-                 new Gameplay.CallbackFunction(this.OnAnimationDone));
+                 new Gameplay.CallbackFunction(this.OnAnimationDone), false);
     }
     public void OnAnimationDone()
     {

@@ -51,7 +51,7 @@ public class ReplayController : GameController {
 			CameraControl.CycleCamera();
 		}
 		
-		if (GameModel.CurGameState() != GameModel.GameStateType.ending && 
+		if (GameModel.CurGameState() != GameModel.GameStateType.initializing && 
 			GameModel.CurGameState() != GameModel.GameStateType.dealing && 
 			GameModel.CurGameState() != GameModel.GameStateType.waiting) {
 			

@@ -51,7 +51,7 @@ public class ReturnFromGraveyardHero : SpecificCard {
 				{
 					// Only Main cards 81 to 90 or Expansion cards 51 to 60 can be returned; the
 					// match is by number range, not by the target's name.
-					if ((card.cardSet == CardSet.Main) && (card.cardNumber >= 81 && card.cardNumber <= 90))
+					if ((card.cardSet == CardSet.Crystals) && (card.cardNumber >= 81 && card.cardNumber <= 90))
 					{
 						GameModel.RemoveGraveyard(card);
 						GameModel.AddHand(card);

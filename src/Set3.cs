@@ -714,7 +714,7 @@ public class HasteGrantingCard : SpecificCard
     // cannot add exhausted for wolf
     for (int i=0; i<parent.attachedCards.Count; i++)
     {
-      if ( parent.attachedCards[i].cardNumber == 89 && parent.attachedCards[i].cardSet == BaseCardSets.Spider )
+      if ( parent.attachedCards[i].cardNumber == 89 && parent.attachedCards[i].cardSet == CardSet.Crystals )
         return;
     }
     if ( parent.summonedAlready == true )

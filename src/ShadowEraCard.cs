@@ -381,6 +381,10 @@ public class ShadowEraCard
 		HighlightCard(false);
 	}
 
+	public ShadowEraCard(int aCardNumber) : this(aCardNumber, 0) {}
+
+	public ShadowEraCard(int aCardNumber, CardSet aCardSet) : this(aCardNumber, aCardSet, 0) {}
+
 	public ShadowEraCard(int aCardNumber, CardSet aCardSet, int aSide) {
 		game = GameModel.game;
 		cardSet = aCardSet;
@@ -915,7 +919,7 @@ public class ShadowEraCard
 						if (cardNumber > 60 || cardNumber < 41)
 							return false;	
 					}
-					else if (typeAlly == TypeAllies.all) {
+					else if (typeAlly == TypeAllies.allAllies) {
 						if (cardNumber > 60 || cardNumber < 21)
 							return false;	
 					}
@@ -968,7 +972,7 @@ public class ShadowEraCard
 						if (cardNumber > 160 || cardNumber < 151)
 							return false;
 					}
-					else if (typeAbility == TypeAbilities.all) {
+					else if (typeAbility == TypeAbilities.allAbilities) {
 						if (cardNumber > 160 || cardNumber < 61)
 							return false;
 					}
@@ -1031,7 +1035,7 @@ public class ShadowEraCard
 						    && cardNumber != 96 && cardNumber != 100)
 							return false;
 					}
-					else if (typeAlly == TypeAllies.all) {
+					else if (typeAlly == TypeAllies.allAllies) {
 						if (cardNumber > 30 && cardNumber != 151 && cardNumber != 152
 						    && cardNumber != 36 && cardNumber != 38 && cardNumber != 39 && cardNumber != 40
 						    && cardNumber != 46 && cardNumber != 50 

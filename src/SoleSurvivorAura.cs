@@ -28,7 +28,7 @@ public class SoleSurvivorAura : SpecificCard
 
         for (int i = 0; i < hero.attachedCards.Count; i++)
         {
-            if (hero.attachedCards[i].cardNumber == 119 && hero.attachedCards[i].cardSet == CardSet.Set1)
+            if (hero.attachedCards[i].cardNumber == 119 && hero.attachedCards[i].cardSet == CardSet.Crystals)
             {
                 return false;
             }

@@ -27,7 +27,7 @@ public class SwarmingWhelp : SpecificCard
             return;
         }
 
-        if (card.cardNumber != 124 || card.cardSet != CardSet.Set1)
+        if (card.cardNumber != 124 || card.cardSet != CardSet.Crystals)
         {
             return;
         }
@@ -44,7 +44,7 @@ public class SwarmingWhelp : SpecificCard
                 {
                     ShadowEraCard tempAlly = GameModel.GetAlly(i);
 
-                    if (tempAlly.cardNumber == 124 && tempAlly.cardSet == CardSet.Set1 && tempAlly != parent)
+                    if (tempAlly.cardNumber == 124 && tempAlly.cardSet == CardSet.Crystals && tempAlly != parent)
                     {
                         numHeal++;
                     }
@@ -86,7 +86,7 @@ public class SwarmingWhelp : SpecificCard
         {
             ShadowEraCard tempAlly = GameModel.GetAlly(i);
 
-            if (tempAlly.cardNumber == 124 && tempAlly.cardSet == CardSet.Set1 && tempAlly != parent)
+            if (tempAlly.cardNumber == 124 && tempAlly.cardSet == CardSet.Crystals && tempAlly != parent)
             {
                 tempAlly.UpdateAttack();
 
@@ -108,7 +108,7 @@ public class SwarmingWhelp : SpecificCard
             return 0;
         }
 
-        if (card.cardNumber != 124 || card.cardSet != CardSet.Set1)
+        if (card.cardNumber != 124 || card.cardSet != CardSet.Crystals)
         {
             return 0;
         }

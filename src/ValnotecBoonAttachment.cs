@@ -40,7 +40,7 @@ public class ValnotecBoonAttachment : SpecificCard
 
                 for (int j = 0; j < tempAlly.attachedCards.Count; j++)
                 {
-                    if (tempAlly.attachedCards[j].cardNumber == 120 && tempAlly.attachedCards[j].cardSet == CardSet.Set1)
+                    if (tempAlly.attachedCards[j].cardNumber == 120 && tempAlly.attachedCards[j].cardSet == CardSet.Crystals)
                     {
                         approve = true;
                     }

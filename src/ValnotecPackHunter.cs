@@ -31,7 +31,7 @@ public class ValnotecPackHunter : SpecificCard
 		{
 			return;
 		}
-		if(card.cardNumber != 112 || card.cardSet != CardSet.Set1)
+		if(card.cardNumber != 112 || card.cardSet != CardSet.Crystals)
         {
             return;
 		}
@@ -57,7 +57,7 @@ public class ValnotecPackHunter : SpecificCard
         {
             ShadowEraCard tempAlly = GameModel.GetAlly(parent.ownerSide, i);
 
-            if (tempAlly.cardNumber == 112 && tempAlly.cardSet == CardSet.Set1)
+            if (tempAlly.cardNumber == 112 && tempAlly.cardSet == CardSet.Crystals)
             {
                 tempAlly.UpdateAttack();
             }
@@ -79,7 +79,7 @@ public class ValnotecPackHunter : SpecificCard
             return 0;
         }
 
-		if(card.cardNumber != 112 || card.cardSet != CardSet.Set1)
+		if(card.cardNumber != 112 || card.cardSet != CardSet.Crystals)
         {
             return 0;
 		}

@@ -40,7 +40,7 @@ public class VitalityBoonAttachment:SpecificCard
 		// Current health is raised before max so the new value is not limited by the old max.
 		hero.SetHealth(hero.curHealth+10);
 		hero.maxHealth+=10;
-		DoEffect("sfx/PriestBuff",parent.attachedTo);
+		DoEffect("sfx/PriestBuff",parent.attachedTo, 3f);
 	}
 	
 	public override void Detatch()

@@ -32,7 +32,7 @@ public class WeaponAttachmentCard : SpecificCard {
 				for (int j = 0; j < card.attachedCards.Count; j++) {
 					// A weapon already holding card 104 of the Shadows set is skipped, so each
 					// weapon takes one.
-					if (card.attachedCards[j].cardNumber == 104 && card.attachedCards[j].cardSet == CardSet.Shadows){
+					if (card.attachedCards[j].cardNumber == 104 && card.attachedCards[j].cardSet == CardSet.Crystals){
 						valid = false;
 					}
 				}

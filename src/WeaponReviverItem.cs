@@ -44,7 +44,7 @@ public class WeaponReviverItem:SpecificCard
                 // actually rose.
                 oldCard.UpdateAttack();
                 if (oldCard.attack>oldAttackValue)
-                    DoEffect("sfx/PriestBuff",oldCard);
+                    DoEffect("sfx/PriestBuff",oldCard, 3f);
             }
     }
     public override int GetAttackValueChange(ShadowEraCard card)

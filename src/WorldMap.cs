@@ -64,7 +64,7 @@ public class WorldMap : MonoBehaviour {
       if (GameManager.unreadMessages > 1)
         message += "s";
       message += ".";
-      HeaderMenu.ShowMessageOK(message);
+      HeaderMenu.ShowMessageOK(message, null);
     }
     else if (GameManager.friendRequests > 0 && !GameManager.showedFriendRequests)
     {
@@ -73,7 +73,7 @@ public class WorldMap : MonoBehaviour {
       if (GameManager.friendRequests > 1)
         message += "s";
       message += ".";
-      HeaderMenu.ShowMessageOK(message);
+      HeaderMenu.ShowMessageOK(message, null);
     }
   }
 
@@ -83,7 +83,7 @@ public class WorldMap : MonoBehaviour {
       if (startupCountdown <= 0) {
         RefreshWorld();
         HeaderMenu.Instance.HideHeader();
-        HeaderMenu.ShowHelp(HeaderMenu.HelpID.world);
+        HeaderMenu.ShowHelp(HeaderMenu.HelpID.world, null);
       }
     }
   }
@@ -222,7 +222,7 @@ public class WorldMap : MonoBehaviour {
     }
     else {
       Debug.Log("World error: " + s1);
-      HeaderMenu.ShowMessageOK(s1);
+      HeaderMenu.ShowMessageOK(s1, null);
     }
   }
 
