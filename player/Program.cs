@@ -72,7 +72,7 @@ namespace Player
 			{
 				EngineLoop.RunFrame();
 				foreach (GUIControl c in GUI.LastControls)
-					seen.AppendLine(c.Text);
+					seen.AppendLine(Shown(c));
 			}
 		}
 
@@ -136,7 +136,7 @@ namespace Player
 			{
 				if (c.Text.Length == 0 && c.Kind == "label")
 					continue;
-				Console.WriteLine("#" + c.Index + " [" + c.Kind + (c.Enabled ? "" : ", disabled") + "] " + c.Text.Replace("\n", " / "));
+				Console.WriteLine("#" + c.Index + " [" + c.Kind + (c.Enabled ? "" : ", disabled") + "] " + Shown(c).Replace("\n", " / "));
 			}
 			List<KeyValuePair<string, GameObject>> taps = Tappable();
 			if (taps.Count > 0)
@@ -149,6 +149,12 @@ namespace Player
 						Console.WriteLine(t.Key + about);
 				}
 			}
+		}
+
+		// A control's text; a toggle's with its value, as "Remember me (on)".
+		static string Shown(GUIControl c)
+		{
+			return c.Kind == "toggle" ? c.Text + (c.On ? " (on)" : " (off)") : c.Text;
 		}
 
 		static void Click(string what)

@@ -30,6 +30,8 @@ namespace UnityEngine
 		public string Kind;
 		public string Text;
 		public bool Enabled;
+		/// <summary>A toggle's value as drawn.</summary>
+		public bool On;
 	}
 
 	public class GUIStyleState
@@ -273,11 +275,17 @@ namespace UnityEngine
 
 		static string Field(string text)
 		{
-			GUIControl c = Record("field", text);
+			return Field(text, (char)0);
+		}
+
+		// A password field draws its mask character in place of each letter.
+		static string Field(string text, char mask)
+		{
+			GUIControl c = Record("field", mask == 0 ? text : new string(mask, text.Length));
 			if (c.Index == typeIndex && c.Enabled)
 			{
 				typeIndex = -1;
-				c.Text = typeText;
+				c.Text = mask == 0 ? typeText : new string(mask, typeText.Length);
 				changed = true;
 				return typeText;
 			}
@@ -298,7 +306,9 @@ namespace UnityEngine
 
 		public static bool Toggle(Rect position, bool value, string text)
 		{
-			return Pressable("toggle", text) ? !value : value;
+			bool clicked = Pressable("toggle", text);
+			recording[recording.Count - 1].On = value;
+			return clicked ? !value : value;
 		}
 
 		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
@@ -312,13 +322,13 @@ namespace UnityEngine
 		public static void Box(Rect position, string text) { Record("box", text); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record("box", text); }
 		public static void Box(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image) { Record("image", Caption(image)); }
 		public static string TextField(Rect position, string text) { return Field(text); }
 		public static string TextField(Rect position, string text, int maxLength) { return Field(text); }
 		public static string TextField(Rect position, string text, GUIStyle style) { return Field(text); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return Field(text); }
-		public static string PasswordField(Rect position, string password, char maskChar) { return Field(password); }
-		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return Field(password); }
+		public static string PasswordField(Rect position, string password, char maskChar) { return Field(password, maskChar); }
+		public static string PasswordField(Rect position, string password, char maskChar, int maxLength) { return Field(password, maskChar); }
 		public static void BeginGroup(Rect position) { }
 		public static void EndGroup() { }
 		public static void SetNextControlName(string name) { }
