@@ -20,6 +20,9 @@ namespace Player
 			"sfx/SoulReaper-Player", "sfx/SuperNovaMage", "sfx/TidalWavePriest"
 		};
 
+		/// <summary>The world map's cloud and bird, which its WorldEnvirontment makes.</summary>
+		public static GameObject Cloud, Bird;
+
 		public static void Register()
 		{
 			foreach (string skin in new string[] { "GUI/GUISkin", "GUI/GUISkin960", "GUI/GUISkin2048" })
@@ -34,12 +37,43 @@ namespace Player
 				Resources.Register("BasicCard", BasicCardPrefab());
 				Resources.Register("HealNumber", Quad("HealNumber", null));
 				foreach (string path in effects)
-					Resources.Register(path, Quad(path.Substring(path.LastIndexOf('/') + 1), null));
+					Resources.Register(path, Effect(path));
+				Cloud = Quad("Cloud", null);
+				Cloud.AddComponent<ParticleEmitter>().emit = true;
+				Cloud.AddComponent<Cloud>();
+				Bird = Quad("Bird", null);
+				Bird.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+				Bird.AddComponent<Bird>();
 			}
 			finally
 			{
 				EngineLoop.EndPrefab();
 			}
+		}
+
+		// The spell effects under sfx/ turn, grow and fade, then destroy themselves; the flames and
+		// poison on a card are particle effects started warm. The effects that stay until the code
+		// removes them (the curse, the rain) are plain.
+		static GameObject Effect(string path)
+		{
+			GameObject effect = Quad(path.Substring(path.LastIndexOf('/') + 1), null);
+			if (path == "Flames" || path == "Poison")
+			{
+				effect.AddComponent<ParticleEmitter>();
+				effect.AddComponent<WarmParticleEmitter>();
+			}
+			else if (path.StartsWith("sfx/") && path != "sfx/CursePriest" && path != "sfx/RainDelay")
+			{
+				RotateAndEmit spin = effect.AddComponent<RotateAndEmit>();
+				spin.objectToRotate = effect;
+				spin.emitter = effect.AddComponent<ParticleEmitter>();
+				spin.timeToRotate = 1.5f;
+				spin.secsPerRotation = 1.5f;
+				spin.endScale = 2f;
+				spin.emitDelay = 0.2f;
+				spin.timeToEmit = 1f;
+			}
+			return effect;
 		}
 
 		static GUISkin Skin()

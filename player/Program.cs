@@ -129,26 +129,46 @@ namespace Player
 			return true;
 		}
 
+		// Printed and, like what is drawn, seen by the next expect.
+		static void Print(string line)
+		{
+			Console.WriteLine(line);
+			seen.AppendLine(line);
+		}
+
 		static void Show()
 		{
-			Console.WriteLine("--- " + Application.loadedLevelName + " ---");
+			Print("--- " + Application.loadedLevelName + " ---");
 			foreach (GUIControl c in GUI.LastControls)
 			{
 				if (c.Text.Length == 0 && c.Kind == "label")
 					continue;
-				Console.WriteLine("#" + c.Index + " [" + c.Kind + (c.Enabled ? "" : ", disabled") + "] " + Shown(c).Replace("\n", " / "));
+				Print("#" + c.Index + " [" + c.Kind + (c.Enabled ? "" : ", disabled") + "] " + Shown(c).Replace("\n", " / "));
 			}
 			List<KeyValuePair<string, GameObject>> taps = Tappable();
 			if (taps.Count > 0)
 			{
-				Console.WriteLine("--- tap ---");
+				Print("--- tap ---");
 				foreach (KeyValuePair<string, GameObject> t in taps)
 				{
 					string about = Describe(t.Value);
 					if (!about.Contains("[deck]"))
-						Console.WriteLine(t.Key + about);
+						Print(t.Key + about);
 				}
 			}
+			// The other objects that run scripts, by name, with how many share it.
+			Dictionary<string, int> others = new Dictionary<string, int>();
+			foreach (GameObject go in EngineLoop.AllObjects())
+				if (go.active && go.GetComponents<MonoBehaviour>().Length > 0 && !HasMouseHandler(go))
+				{
+					int n;
+					others.TryGetValue(go.name, out n);
+					others[go.name] = n + 1;
+				}
+			List<string> names = new List<string>();
+			foreach (KeyValuePair<string, int> o in others)
+				names.Add(o.Value > 1 ? o.Key + " x" + o.Value : o.Key);
+			Print("--- objects --- " + string.Join(", ", names));
 		}
 
 		// A control's text; a toggle's with its value, as "Remember me (on)".

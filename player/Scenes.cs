@@ -46,9 +46,24 @@ namespace Player
 		static T Screen<T>(string name) where T : MonoBehaviour
 		{
 			Camera();
+			Music();
 			T screen = new GameObject(name).AddComponent<T>();
 			Prefabs.Blank(screen);
 			return screen;
+		}
+
+		// The songs that AudioManager plays, as blank clips on a "Music" object, so no scene streams.
+		static readonly string[] songs = { "MainTheme", "Menu2", "MenuTheme", "Battle1", "Battle2", "Battle3", "Victory", "Failure" };
+
+		static void Music()
+		{
+			Music music = new GameObject("Music").AddComponent<Music>();
+			music.music = new AudioClip[songs.Length];
+			for (int i = 0; i < songs.Length; i++)
+			{
+				music.music[i] = new AudioClip();
+				music.music[i].name = songs[i];
+			}
 		}
 
 		static Camera Camera()
@@ -89,17 +104,22 @@ namespace Player
 		{
 			WorldMap map = Screen<WorldMap>("WorldMap");
 			map.heroIcons = Prefabs.Blanks("hero", 21);
+			WorldEnvirontment environment = new GameObject("WorldEnvirontment").AddComponent<WorldEnvirontment>();
+			environment.cloudPrefab = Prefabs.Cloud;
+			environment.birdPrefab = Prefabs.Bird;
 		}
 
 		static void Gameplay()
 		{
 			Camera camera = Camera();
 			camera.gameObject.AddComponent<CameraControl>();
+			Music();
 
 			GameObject env = new GameObject("Environment");
 			env.AddComponent<BoxCollider>();
 			Environment environment = env.AddComponent<Environment>();
 			environment.envObject = Prefabs.Quad("Table", env.transform);
+			environment.envObject.AddComponent<ScrollingUVsRandom>();
 			environment.environmentTextures = Prefabs.Blanks("environment", 4);
 
 			Playmat("Player Mat 2", 0, "GraveyardActivate");
@@ -180,7 +200,8 @@ namespace Player
 
 		static void Test()
 		{
-			Screen<Unity3D_TestRunner>("TestRunner");
+			Camera();
+			new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
 		}
 	}
 }
