@@ -13,7 +13,7 @@ public class DamageReducingAlly : SpecificCard {
   }
 
   /// <summary>
-  /// Combat damage from allies or weapons is reduced to exactly 1; other damage passes through in
+  /// Combat damage from allies or hero weapons is reduced to exactly 1; other damage passes through in
   /// full.
   /// </summary>
   public override int GetDamageReduction(ShadowEraCard check, int damage, ShadowEraCard attacker, bool isCombatDamage, AttackTypeEnum damageType) {
@@ -23,7 +23,7 @@ public class DamageReducingAlly : SpecificCard {
     if (!isCombatDamage) {
       return 0;
     }
-    if (attacker.cardType == CardTypeEnum.Ally || attacker.cardType == CardTypeEnum.Weapon) {
+    if (attacker.cardType == CardTypeEnum.Ally || attacker.cardType == CardTypeEnum.Hero) {
       // Reducing by damage - 1 leaves 1 point: 5 incoming gives a reduction of 4.
       return damage - 1;
     }

@@ -83,6 +83,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new BonusVersusHighCostCard_Test());
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
+		suite.AddAll(new DamageReducingAlly_Test());
 		suite.AddAll(new DeckMillingCard_Test());
 		suite.AddAll(new DeckSwapAlly_Test());
 		suite.AddAll(new DrawOnEnergyArmor_Test());
