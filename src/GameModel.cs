@@ -167,6 +167,7 @@ public class GameModel
 		_availableMana = copy._availableMana;
 		_highlightedCards = new List<ShadowEraCard>();
 		gameState = copy.gameState;
+		_turnCounter = copy._turnCounter;
 		_stateTime = copy._stateTime;
 		_isSimulating = true;
 	}

@@ -452,6 +452,7 @@ public class ShadowEraCard
 		webbedCountdown = copy.webbedCountdown;
 		distractedCountdown = copy.distractedCountdown;
 		disabledCountdown = copy.disabledCountdown;
+		wasDisabled = copy.wasDisabled;
 		isOnFire = copy.isOnFire;
 		isPoisoned = copy.isPoisoned;
 		ambushCountdown = copy.ambushCountdown;

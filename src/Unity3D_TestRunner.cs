@@ -80,6 +80,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new AttachmentMovingArmorCard_Test());
 		suite.AddAll(new AttachmentRecallCard_Test());
 		suite.AddAll(new AttackDebuffArmorCard_Test());
+		suite.AddAll(new AttackTargets_Test());
 		suite.AddAll(new BonusVersusHighCostCard_Test());
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
@@ -89,6 +90,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new DrawOnEnergyArmor_Test());
 		suite.AddAll(new DurabilityDrainWeapon_Test());
 		suite.AddAll(new ExitCombatStrikeWeapon_Test());
+		suite.AddAll(new GameModel_Test());
 		suite.AddAll(new GraveyardAvoidingStrikeCard_Test());
 		suite.AddAll(new GraveyardShieldAlly_Test());
 		suite.AddAll(new HasteLimitAlly_Test());
@@ -102,6 +104,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
 		suite.AddAll(new ShadowArmorGrowth_Test());
 		suite.AddAll(new ShadowEnergyImmuneAlly_Test());
+		suite.AddAll(new SimulationCopy_Test());
 		suite.AddAll(new SoloAllyBow_Test());
 		suite.AddAll(new StealthGrantingArmorCard_Test());
 		suite.AddAll(new SuppressingAlly_Test());
