@@ -45,7 +45,7 @@ public class EndGame : MonoBehaviour {
                 if (GameManager.mid != 0) {
                     // there is a match associated with this battle! so return to lobby if the battle was either a mp battle or a preparation to mp battle,
                     // otherwise go to world map
-                    if ((BuildConfig.enableTournament == true) && (GameManager.tid != 0))
+                    if ((GameManager.enableTournament == true) && (GameManager.tid != 0))
                         GameManager.LoadScene("Tournaments");
                     else
     					GameManager.LoadScene("Lobby");

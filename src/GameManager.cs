@@ -3221,7 +3221,7 @@ public class GameManager : MonoBehaviour {
             string[] lines = message.Split('\n');
                               
             if (type.StartsWith("tournament/meltdown") || type.StartsWith("tournament/draft")) {
-                LoadScene("draftmode");
+                LoadScene("DraftMode");
             } 
         }
         else {

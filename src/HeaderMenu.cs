@@ -744,7 +744,7 @@ public class HeaderMenu : MonoBehaviour {
 					if (GameManager.tournamentInfo.round == 0 || GameManager.isTourObserving)
 						GameManager.TournamentLeave();
 					else {
-						GameManager.LoadScene("lobby");
+						GameManager.LoadScene("Lobby");
 					}
 				}
 				isShowingMessage = false;

@@ -200,7 +200,7 @@ public class Lobby : MonoBehaviour {
             // Tournament filters are offered only when the build enables tournaments. Choosing one
             // closes the dropdown.
             string[] gameTypes = new string[] { "all", "normal", "meltdown" };
-            if (BuildConfig.enableTournament) {
+            if (GameManager.enableTournament) {
                 gameTypes = new string[] { "all", "normal", "meltdown", "tournament/normal", "tournament/meltdown", "tournament/draft" };
             }
             if (showGameType) {
@@ -448,7 +448,7 @@ public class Lobby : MonoBehaviour {
                 GUILayout.BeginVertical();
                 // Without tournaments, only the first two entries (normal, meltdown) are listed.
                 var len = 2;
-                if (BuildConfig.enableTournament) {
+                if (GameManager.enableTournament) {
                     len = gameType.Count;
                 }
                 for (int i = 0; i < len; i++) {

@@ -173,6 +173,7 @@ public class Tournament : MonoBehaviour {
 				switch(selected)
 				{
 					case 1:
+						GameManager.tournamentInfo.opponentInfo = opponentInfo;
 						GameManager.TournamentStartMatch(int.Parse(GetInfoDetail(opponentInfo, 0)), curRoundExtraInfo);
 						isOpponentReady = false;
 						break;
@@ -586,7 +587,7 @@ public class Tournament : MonoBehaviour {
 		{
 			if( GUI.Button(buttonRect, "Get Reward") )
 			{
-				GameManager.LoadScene("lobby");
+				GameManager.LoadScene("Lobby");
 			}
 			return;
 		}
@@ -1159,7 +1160,7 @@ public class Tournament : MonoBehaviour {
 				}
 			}
 		}
-		else if(Application.loadedLevelName != "gameplay")
+		else if(Application.loadedLevelName.ToLower() != "gameplay")
 		{
 			// Any other scene resets the wait for the next match.
 			timeForOpponentToJoin = 180f;
