@@ -3450,6 +3450,8 @@ public class ShadowEraCard
 			game.BlockInput(0.5f);
 		
 		cardScript.OnSummoned(card);  
+		for (int i = 0; i < attachedCards.Count; i++)
+			attachedCards[i].OnSummoned(card);
 	}
 	
 	public void OnDestroyed(ShadowEraCard card) {

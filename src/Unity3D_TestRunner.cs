@@ -41,6 +41,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex027_Test());
 		suite.AddAll(new ex028_Test());
 		suite.AddAll(new ex029_Test());
+		suite.AddAll(new ex031_Test());
 		suite.AddAll(new ex032_Test());
 		suite.AddAll(new ex068_Test());
 		suite.AddAll(new ex101_Test());
