@@ -46,9 +46,8 @@ public class HeroKillRevengeCard : SpecificCard
         if( di.source != GameModel.GetHero(parent) ) return;
         if( damagedCard.ownerSide == parent.ownerSide ) return;
         if( damagedCard.cardType != CardTypeEnum.Ally ) return;
-        // The hit must be lethal: either the damage reaches the card's current health or that
-        // health is already 0 or below.
-        if( di.damage < damagedCard.curHealth && damagedCard.curHealth > 0 ) return;
+        // The hit must be lethal: health is read after the hit, so it is 0 or below.
+        if( damagedCard.curHealth > 0 ) return;
         
         for (int i = 0; i < GameModel.AlliesCount( 1 - parent.ownerSide ); i++)
         {
