@@ -81,8 +81,9 @@ namespace UnityEngine
 			Component c = target as Component;
 			if (c != null)
 				go = c.gameObject;
+			// Only a root object survives: a kept child still goes with its parent.
 			if (go != null)
-				go.transform.root.gameObject.keepOnLoad = true;
+				go.keepOnLoad = true;
 			else
 				target.keepAsset = true;
 		}
