@@ -164,6 +164,7 @@ namespace Player
 		static void Merchant()
 		{
 			Screen<Merchant>("Merchant");
+			new GameObject("Bid").AddComponent<Bid>();
 		}
 
 		static void DraftMode()

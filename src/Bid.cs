@@ -30,7 +30,7 @@ public class Bid : MonoBehaviour {
 	
 	}
 		
-	IEnumerator GetSysDate() {
+	public IEnumerator GetSysDate() {
 		string formData = "action=GetDate\n";
 		HeaderMenu.DisplayServerMessage(true);
 		yield return GameManager.Instance.StartCoroutine(GameManager.Instance.DoPost("auction.php",formData));
@@ -47,7 +47,7 @@ public class Bid : MonoBehaviour {
 	/// card that bid at least its price. A seller with no match is expired, and after that every
 	/// buy order whose time has ended is expired.
 	/// </summary>
-	IEnumerator ExecuteTransaction() {
+	public IEnumerator ExecuteTransaction() {
 		bool found = false;
 		Invoker invok = new Invoker();
 

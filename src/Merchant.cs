@@ -533,6 +533,15 @@ public class Merchant : MonoBehaviour {
 			if( state == MERCHANT_STATE.SELL ) {
 				GUI.enabled = true;
 			}
+			if( state == MERCHANT_STATE.BID ) {
+				GUI.enabled = false;
+			}
+			if( GUI.Button( new Rect( Screen.width / 2 + 193*g, Screen.height - 35*g, 115*g, 35*g ), "BID", "bottom" ) ) {
+				SwitchScene( MERCHANT_STATE.BID );
+			}
+			if( state == MERCHANT_STATE.BID ) {
+				GUI.enabled = true;
+			}
 		}
 		
 		//Gold & SC

@@ -38,7 +38,7 @@ namespace Server
 		{
 			List<string> lines = new List<string>();
 			lines.Add("OK");
-			lines.AddRange(Profile(r.Account, 0, 12));
+			lines.AddRange(Profile(r.Account, 0, 14));
 			return string.Join("\n", lines);
 		}
 

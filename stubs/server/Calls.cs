@@ -100,6 +100,10 @@ namespace Server
 				case "status": return Accounts.Status(r);
 				case "world": return World.Quests(r);
 				case "endgame": return World.EndGame(r);
+				case "iap": return Shop.Iap(r);
+				case "buycard": return Shop.BuyCard(r);
+				case "sellcard": return Shop.SellCard(r);
+				case "auction": return Auction.Call(r);
 			}
 			return "Error: " + name + ".php is not served";
 		}

@@ -1,4 +1,5 @@
-// The merchant's stock and prices, as the login reply lists them: entry i is card i.
+// The merchant's stock and prices, as the login reply lists them: entry i is card i, and entries 201
+// to 350 are the expansion cards 10001 to 10150, which the game's merchant also looks up.
 using System.Collections.Generic;
 
 namespace Server
@@ -37,10 +38,10 @@ namespace Server
 		public static string InventoryCsv()
 		{
 			List<int> list = new List<int>();
-			for (int i = 0; i <= 200; i++)
+			for (int i = 0; i <= 350; i++)
 			{
 				int n;
-				list.Add(Stock.TryGetValue(i, out n) ? n : 0);
+				list.Add(Stock.TryGetValue(Card(i), out n) ? n : 0);
 			}
 			return Store.Csv(list);
 		}
@@ -48,9 +49,14 @@ namespace Server
 		public static string PriceCsv()
 		{
 			List<int> list = new List<int>();
-			for (int i = 0; i <= 200; i++)
-				list.Add(Stock.ContainsKey(i) ? CardData.Price(i) : 0);
+			for (int i = 0; i <= 350; i++)
+				list.Add(Stock.ContainsKey(Card(i)) ? CardData.Price(Card(i)) : 0);
 			return Store.Csv(list);
+		}
+
+		static int Card(int entry)
+		{
+			return entry > 200 ? entry + 9800 : entry;
 		}
 	}
 }
