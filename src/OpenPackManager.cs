@@ -55,11 +55,10 @@ public class OpenPackManager {
 		GameManager.GetGUISkin();
 		int g = GameManager.GetGUIScale();
 		
-		if(Merchant.openPackViewed.Contains(false)) {
-			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
-			GUI.Label(new Rect(0, Screen.height - 60*g, Screen.width, 20*g), "Tap the cards to turn them over");
-			GUI.skin.label.alignment = TextAnchor.MiddleLeft;
-		}
+		int turned = Merchant.openPackViewed.FindAll(delegate(bool viewed) { return viewed; }).Count;
+		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
+		GUI.Label(new Rect(0, Screen.height - 60*g, Screen.width, 20*g), "Tap the cards to turn them over: " + turned + " of " + Merchant.openPackCards.Count);
+		GUI.skin.label.alignment = TextAnchor.MiddleLeft;
 	}
 	
 	public void OnMouseEnter(GameObject card) {}

@@ -80,6 +80,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new AttachmentMovingArmorCard_Test());
 		suite.AddAll(new AttachmentRecallCard_Test());
 		suite.AddAll(new AttackDebuffArmorCard_Test());
+		suite.AddAll(new Bid_Test());
 		suite.AddAll(new BonusVersusHighCostCard_Test());
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
