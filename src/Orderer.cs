@@ -11,7 +11,13 @@ public class Orderer {
 	public int qty;
 	public int price;
 	public DateTime timeEnd;
+	/// <summary>
+	/// The order's own id on the server; ID is the id of the player who placed it.
+	/// </summary>
 	public int transactionID;
+	/// <summary>
+	/// 1 once the order has expired (SetExpireCommand), else 0.
+	/// </summary>
 	public decimal expire;
 	public bool isBuy;
 	private bool busy;
