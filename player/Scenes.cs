@@ -184,6 +184,7 @@ namespace Player
 		static void Merchant()
 		{
 			Screen<Merchant>("Merchant");
+			new GameObject("Bid").AddComponent<Bid>();
 		}
 
 		static void DraftMode()
