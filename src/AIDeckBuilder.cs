@@ -637,7 +637,7 @@ public class AIDeckBuilder : MonoBehaviour {
 					GameManager.mpTurnIndex = 0;
 					GameManager.mpIsObserving = false;
 					GameManager.SetEnemyDeck(deckAI);
-					GameManager.LoadScene("GamePlay");
+					GameManager.LoadScene("Gameplay");
 				}
 			}
 			

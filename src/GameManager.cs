@@ -727,7 +727,6 @@ public class GameManager : MonoBehaviour {
     }
 
     public static void InsertAIDeck(string deck) {
-        if (isOffline) return;
         Instance.StartCoroutine(Instance._InsertAIDeck(deck));
     }
 
@@ -2738,6 +2737,10 @@ public class GameManager : MonoBehaviour {
                 }
                 LoadScene("AIDeckBuilder");
             }
+        }
+        else {
+            AIDeckBuilder.deckAI = deckCSV;
+            LoadScene("AIDeckBuilder");
         }
     }
 

@@ -100,6 +100,9 @@ namespace Server
 				case "status": return Accounts.Status(r);
 				case "world": return World.Quests(r);
 				case "endgame": return World.EndGame(r);
+				case "update_deck": return Decks.Update(r);
+				case "load": return Decks.Load(r);
+				case "update_ai_deck": return Decks.AIDeck(r);
 			}
 			return "Error: " + name + ".php is not served";
 		}

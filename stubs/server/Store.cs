@@ -12,6 +12,9 @@ namespace Server
 		public string Id;
 		public List<int> Library = new List<int>();
 		public List<int> Deck = new List<int>();
+		/// <summary>The decks saved with update_deck.php, one a hero, each with its hero card first.</summary>
+		public List<List<int>> SavedDecks = new List<List<int>>();
+		public List<int> AIDeck = new List<int>();
 		public int Money = 1000;
 		public int Crystals = 100;
 		public int Exp;
