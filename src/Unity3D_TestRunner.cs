@@ -84,6 +84,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
 		suite.AddAll(new DeckMillingCard_Test());
+		suite.AddAll(new DeckRules_Test());
 		suite.AddAll(new DeckSwapAlly_Test());
 		suite.AddAll(new DrawOnEnergyArmor_Test());
 		suite.AddAll(new DurabilityDrainWeapon_Test());
