@@ -32,12 +32,19 @@ namespace Server
 			return "OK";
 		}
 
-		/// <summary>The saved decks: OK, their number, then one CSV a line.</summary>
+		/// <summary>
+		/// The saved decks: OK, their number, then one CSV a line. The account's deck counts as saved
+		/// for its hero until a deck of that hero is saved (a new account's starter deck).
+		/// </summary>
 		public static string Load(Request r)
 		{
+			Account a = r.Account;
+			List<List<int>> decks = new List<List<int>>(a.SavedDecks);
+			if (a.Deck.Count > 0 && a.SavedDecks.FindIndex(d => d[0] % 1000 == a.Deck[0] % 1000) < 0)
+				decks.Insert(0, a.Deck);
 			StringBuilder b = new StringBuilder();
-			b.Append("OK\n").Append(r.Account.SavedDecks.Count);
-			foreach (List<int> deck in r.Account.SavedDecks)
+			b.Append("OK\n").Append(decks.Count);
+			foreach (List<int> deck in decks)
 				b.Append("\n").Append(Store.Csv(deck));
 			return b.ToString();
 		}
