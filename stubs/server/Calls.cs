@@ -104,6 +104,9 @@ namespace Server
 				case "buycard": return Shop.BuyCard(r);
 				case "sellcard": return Shop.SellCard(r);
 				case "auction": return Auction.Call(r);
+				case "update_deck": return Decks.Update(r);
+				case "load": return Decks.Load(r);
+				case "update_ai_deck": return Decks.AIDeck(r);
 			}
 			return "Error: " + name + ".php is not served";
 		}
