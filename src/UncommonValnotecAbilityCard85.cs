@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Card 85 data: an uncommon Valnotec ability costing 3 that gives allies more attack.
+/// Card 85: an uncommon Valnotec ability costing 3 that gives each of your allies +1 attack until
+/// the end of the turn.
 /// </summary>
 public class UncommonValnotecAbilityCard85 : SpecificCard
 {
@@ -12,4 +13,13 @@ public class UncommonValnotecAbilityCard85 : SpecificCard
 		parent.cardType = CardTypeEnum.Ability;
 		parent.castCost = 3;
       }
+
+	public override void OnCast() {
+		for (int i = 0; i < GameModel.AlliesCount(parent.ownerSide); i++) {
+			ShadowEraCard ally = GameModel.GetAlly(parent.ownerSide, i);
+			ally.attackBonusEndTurn++;
+			ally.UpdateAttack();
+		}
+		MoveCastCardToGraveyard();
+	}
 }

@@ -44,6 +44,17 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex031_Test());
 		suite.AddAll(new ex032_Test());
 		suite.AddAll(new ex068_Test());
+		suite.AddAll(new ex071_Test());
+		suite.AddAll(new ex072_Test());
+		suite.AddAll(new ex074_Test());
+		suite.AddAll(new ex075_Test());
+		suite.AddAll(new ex076_Test());
+		suite.AddAll(new ex077_Test());
+		suite.AddAll(new ex079_Test());
+		suite.AddAll(new ex082_Test());
+		suite.AddAll(new ex086_Test());
+		suite.AddAll(new ex088_Test());
+		suite.AddAll(new ex089_Test());
 		suite.AddAll(new ex101_Test());
 		suite.AddAll(new ex102_Test());
 		suite.AddAll(new ex103_Test());
