@@ -55,6 +55,15 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex086_Test());
 		suite.AddAll(new ex088_Test());
 		suite.AddAll(new ex089_Test());
+		suite.AddAll(new ex090_Test());
+		suite.AddAll(new ex091_Test());
+		suite.AddAll(new ex092_Test());
+		suite.AddAll(new ex093_Test());
+		suite.AddAll(new ex094_Test());
+		suite.AddAll(new ex095_Test());
+		suite.AddAll(new ex097_Test());
+		suite.AddAll(new ex099_Test());
+		suite.AddAll(new ex100_Test());
 		suite.AddAll(new ex101_Test());
 		suite.AddAll(new ex102_Test());
 		suite.AddAll(new ex103_Test());
