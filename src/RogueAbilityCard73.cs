@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Card 73: a common Rogue ability that costs 4.
+/// Card 73: a common Rogue ability that costs 4. You draw a card.
 /// </summary>
 public class RogueAbilityCard73 : SpecificCard
 {
@@ -14,4 +14,9 @@ public class RogueAbilityCard73 : SpecificCard
         parent.cardType = CardTypeEnum.Ability;
         parent.castCost = 4;
     }
+
+	public override void OnCast () {
+		GameModel.Draw(parent.ownerSide);
+		MoveCastCardToGraveyard();
+	}
 }

@@ -46,6 +46,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex068_Test());
 		suite.AddAll(new ex071_Test());
 		suite.AddAll(new ex072_Test());
+		suite.AddAll(new ex073_Test());
 		suite.AddAll(new ex074_Test());
 		suite.AddAll(new ex075_Test());
 		suite.AddAll(new ex076_Test());

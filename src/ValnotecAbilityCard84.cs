@@ -1,7 +1,9 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// Card 84 data: a common Valnotec ability costing 4; the graveyard effect is tested elsewhere.
+/// Card 84: a common Valnotec ability costing 4. It targets an ally that has attachments and puts
+/// every card attached to it into the graveyard.
 /// </summary>
 public class ValnotecAbilityCard84 : SpecificCard
 {
@@ -12,4 +14,27 @@ public class ValnotecAbilityCard84 : SpecificCard
 		parent.cardType = CardTypeEnum.Ability;
 		parent.castCost = 4;
       }
+
+	public override int NumberOfTargets() {
+		return 1;
+	}
+
+	public override List<ShadowEraCard> GetTargets() {
+		List<ShadowEraCard> list = new List<ShadowEraCard>();
+		List<ShadowEraCard> allies = GetTargets_AllAllies();
+		for (int i = 0; i < allies.Count; i++) {
+			if (allies[i].attachedCards.Count > 0)
+				list.Add(allies[i]);
+		}
+		return list;
+	}
+
+	/// <summary>
+	/// Each attachment's Detatch sends it to the graveyard.
+	/// </summary>
+	public override void OnCast() {
+		targets[0].RemoveAttachCards();
+		targets[0].UpdateAttack();
+		MoveCastCardToGraveyard();
+	}
 }
