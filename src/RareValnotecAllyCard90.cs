@@ -49,12 +49,11 @@ public class RareValnotecAllyCard90 : SpecificCard
 
 	public override List<ShadowEraCard> GetAbilityTargets() {
 		List<ShadowEraCard> list = new List<ShadowEraCard>();
-		for (int i = 0; i < GameModel.HandCount(parent.ownerSide); i++) {
-			int oldSide = GameModel.CurSide();
-			GameModel.SetCurSide(parent.ownerSide);
+		int oldSide = GameModel.CurSide();
+		GameModel.SetCurSide(parent.ownerSide);
+		for (int i = 0; i < GameModel.HandCount(); i++)
 			list.Add(GameModel.GetHand(i));
-			GameModel.SetCurSide(oldSide);
-		}
+		GameModel.SetCurSide(oldSide);
 		return list;
 	}
 
