@@ -2552,7 +2552,8 @@ public class GameModel
 	}
 	
 	/// <summary>
-	/// Attack-damage hooks run relative to the attacker's owner rather than the current side.
+	/// Attack-damage hooks run relative to the attacker's owner rather than the current side. The
+	/// attacker's own items pass them on to their attachments, as a weapon's enchantment needs.
 	/// </summary>
 	public static void OnAttackDamage(ShadowEraCard attacker, ShadowEraCard target)
 	{
@@ -2577,6 +2578,9 @@ public class GameModel
 		for (int i = 0; i < ItemsCount(attacker.ownerSide); i++) {
 			ShadowEraCard card = GetItems(attacker.ownerSide, i);
 			card.OnAttackDamage(attacker, target);
+			for (int j = 0; j < card.attachedCards.Count; j++) {
+				card.attachedCards[j].OnAttackDamage(attacker, target);
+			}
 		}
 		
 		// ENEMY

@@ -84,6 +84,9 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new BonusVersusHighCostCard_Test());
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
+		suite.AddAll(new CommonMageAbilityCard_Test());
+		suite.AddAll(new CommonMageFireAbilityCard_Test());
+		suite.AddAll(new CommonMageRemoveAlliesAbilityCard_Test());
 		suite.AddAll(new DamageReducingAlly_Test());
 		suite.AddAll(new DeckMillingCard_Test());
 		suite.AddAll(new DeckSwapAlly_Test());
@@ -102,6 +105,8 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
+		suite.AddAll(new ProtectorAllyCard_Test());
+		suite.AddAll(new RareMageAllyCard_Test());
 		suite.AddAll(new ShadowArmorGrowth_Test());
 		suite.AddAll(new ShadowEnergyImmuneAlly_Test());
 		suite.AddAll(new SimulationCopy_Test());
@@ -110,6 +115,11 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new SuppressingAlly_Test());
 		suite.AddAll(new TimedBombCard_Test());
 		suite.AddAll(new TurnEndResourceCard_Test());
+		suite.AddAll(new UncommonMageAllyCard_Test());
+		suite.AddAll(new UncommonMageElectricItemCard_Test());
+		suite.AddAll(new UncommonMageFreezeAbilityCard_Test());
+		suite.AddAll(new UncommonMageResourceAbilityCard_Test());
+		suite.AddAll(new UncommonWarriorAllyCard_Test());
 		suite.AddAll(new WispAttachmentAlly_Test());
 		
 		// This message is logged before the short wait so it reaches the console before the suite
