@@ -1,3 +1,7 @@
+/// <summary>
+/// Card 55: an uncommon Hunter item, cost 3. Whenever another of its owner's items is destroyed,
+/// its owner draws a card.
+/// </summary>
 public class HunterAbilityCard55 : SpecificCard {
 	
 	public HunterAbilityCard55() {
@@ -10,7 +14,22 @@ public class HunterAbilityCard55 : SpecificCard {
 		parent.rarity = RarityEnum.Uncommon;
 		parent.usableBy = UsableBy.Hunter;
 		parent.cardType = CardTypeEnum.Ability;
+		parent.isItemCard = true;
 		parent.castCost = 3;
+	}
+	
+	public override void OnCast() {
+		GameModel.AddItem(parent);
+	}
+	
+	/// <summary>
+	/// The destroyed card is still among its owner's items when this is called.
+	/// </summary>
+	public override void OnDestroyed(ShadowEraCard card) {
+		if (card == parent || card.ownerSide != parent.ownerSide || !GameModel.ItemsContains(card)) {
+			return;
+		}
+		GameModel.Draw(parent.ownerSide);
 	}
 	
 }

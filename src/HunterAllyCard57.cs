@@ -1,3 +1,7 @@
+/// <summary>
+/// Card 57: an uncommon Hunter ally, cost 3, 2 attack, 3 health. It enters play with Stealth, so
+/// it cannot be attacked until its owner's next turn starts.
+/// </summary>
 public class HunterAllyCard57 : SpecificCard {
 	
 	public HunterAllyCard57() {
@@ -13,6 +17,16 @@ public class HunterAllyCard57 : SpecificCard {
 		parent.castCost = 3;
 		parent.attack = 2;
 		parent.maxHealth = 3;
+	}
+	
+	/// <summary>
+	/// The countdown drops at the owner's next turn start.
+	/// </summary>
+	public override void OnSummoned(ShadowEraCard card) {
+		if (card != parent || parent.summonedAlready) {
+			return;
+		}
+		parent.stealthCountdown = 1;
 	}
 	
 }

@@ -84,6 +84,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new BonusVersusHighCostCard_Test());
 		suite.AddAll(new BowDrawWeapon_Test());
 		suite.AddAll(new CombatEnergyWeapon_Test());
+		suite.AddAll(new CommonHunterAbilityCard_Test());
 		suite.AddAll(new CommonMageAbilityCard_Test());
 		suite.AddAll(new CommonMageFireAbilityCard_Test());
 		suite.AddAll(new CommonMageRemoveAlliesAbilityCard_Test());
@@ -100,12 +101,15 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new HealthBoostArmorCard_Test());
 		suite.AddAll(new HeavyAllySlayerWeapon_Test());
 		suite.AddAll(new HeroAbilityBlockingArmorCard_Test());
+		suite.AddAll(new HunterAbilityCard59_Test());
+		suite.AddAll(new HunterAllyCard58_Test());
 		suite.AddAll(new IceWardArmorCard_Test());
 		suite.AddAll(new ItemToAllyWeapon_Test());
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
 		suite.AddAll(new ProtectorAllyCard_Test());
+		suite.AddAll(new RareHunterAllyCard60_Test());
 		suite.AddAll(new RareMageAllyCard_Test());
 		suite.AddAll(new ShadowArmorGrowth_Test());
 		suite.AddAll(new ShadowEnergyImmuneAlly_Test());
