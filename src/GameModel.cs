@@ -716,7 +716,7 @@ public class GameModel
 	
 	public static bool DeckContains(ShadowEraCard card)
 	{
-		return model.deck[model.curSide].Contains(card);
+		return model.deck[card.ownerSide].Contains(card);
 	}
 	
 	public static bool EnemyDeckContains(ShadowEraCard card)

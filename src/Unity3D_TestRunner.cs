@@ -108,6 +108,10 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
+		suite.AddAll(new PriestAbilityCard64_Test());
+		suite.AddAll(new PriestAbilityCard65_Test());
+		suite.AddAll(new PriestAllyCard63_Test());
+		suite.AddAll(new PriestItemCard66_Test());
 		suite.AddAll(new ProtectorAllyCard_Test());
 		suite.AddAll(new RareHunterAllyCard60_Test());
 		suite.AddAll(new RareMageAllyCard_Test());
