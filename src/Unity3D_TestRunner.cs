@@ -25,6 +25,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		// set is listed.
 		// Card set tests are listed by number: the expansion cards ex014 through ex037, ex067
 		// through ex125 and ex150 through ex152.
+		suite.AddAll(new AI_Test());
 		suite.AddAll(new ex014_Test());
 		suite.AddAll(new ex015_Test());
 		suite.AddAll(new ex016_Test());
