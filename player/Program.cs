@@ -71,6 +71,8 @@ namespace Player
 			for (int i = 0; i < count && !EngineLoop.QuitRequested; i++)
 			{
 				EngineLoop.RunFrame();
+				// The screen's name as show prints it, so that expect can tell which screen is up.
+				seen.AppendLine("--- " + Application.loadedLevelName + " ---");
 				foreach (GUIControl c in GUI.LastControls)
 					seen.AppendLine(c.Text);
 			}
