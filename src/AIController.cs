@@ -28,6 +28,15 @@ public class AIController : GameController {
 	private const float ACTION_SCORE_WEIGHT = 0.25f;
 
 	/// <summary>
+	/// Places of a card for FindPlace and CardAt.
+	/// </summary>
+	private const int PLACE_NONE = -1;
+	private const int PLACE_HERO = 0;
+	private const int PLACE_HAND = 1;
+	private const int PLACE_ALLY = 2;
+	private const int PLACE_ITEM = 3;
+
+	/// <summary>
 	/// The card shown to the human, cast or used once the click has ended the wait.
 	/// </summary>
 	private ShadowEraCard showingCard;
@@ -254,11 +263,11 @@ public class AIController : GameController {
 		bool usedShadowEnergy = GameModel.usedShadowEnergy;
 
 		GameModel.GetActionReadyCards();
-		int count = GameModel.highlightedCards.Count;
+		List<ShadowEraCard> moves = new List<ShadowEraCard>(GameModel.highlightedCards);
 		int best = -1;
-		float bestScore = ScoreMove(-1);
-		for (int i = 0; i < count; i++) {
-			float score = ScoreMove(i);
+		float bestScore = ScoreMove(null, false);
+		for (int i = 0; i < moves.Count; i++) {
+			float score = ScoreMove(moves[i], IsAttack(i));
 			if (score > bestScore) {
 				best = i;
 				bestScore = score;
@@ -274,17 +283,27 @@ public class AIController : GameController {
 	}
 
 	/// <summary>
-	/// The score of the board after the move at index (-1: no move) on a copy of the model, plus
+	/// The score of the board after a move with card (null: no move) on a copy of the model, plus
 	/// the card's own weighted AI_ActionScore for casts and abilities. A move that cannot be
-	/// completed scores float.MinValue.
+	/// completed, or fails, scores float.MinValue.
 	/// </summary>
-	private float ScoreMove(int index) {
+	private float ScoreMove(ShadowEraCard liveCard, bool attack) {
+		// The card is found in the copy at the same place, since the copy's highlighted cards can
+		// differ where a card script keeps state that the copy does not carry.
+		int place = PLACE_NONE;
+		int side = 0;
+		int index = 0;
+		if (liveCard != null)
+			place = FindPlace(liveCard, out side, out index);
+
 		float score = 0;
 		GameModel.CreateCopy();
 		try {
-			if (index >= 0) {
-				ShadowEraCard card = GameModel.highlightedCards[index];
-				if (IsAttack(index)) {
+			if (liveCard != null) {
+				ShadowEraCard card = CardAt(place, side, index);
+				if (card == null)
+					return float.MinValue;
+				if (attack) {
 					ShadowEraCard target = GetBestAttackTarget(card);
 					if (target == null)
 						return float.MinValue;
@@ -317,10 +336,54 @@ public class AIController : GameController {
 			GameModel.Simulate(SIMULATE_TIME);
 			score += GameModel.GetRelativeScore();
 		}
+		catch (System.Exception e) {
+			// A card that fails on the copy is left out rather than stopping the AI for good.
+			Debug.LogError("AI could not try card " + liveCard.cardNumber + ": " + e);
+			return float.MinValue;
+		}
 		finally {
 			GameModel.CleanupTesting();
 		}
 		return score;
+	}
+
+	/// <summary>
+	/// Where a card is: PLACE_HERO, PLACE_HAND (the current side's), PLACE_ALLY or PLACE_ITEM,
+	/// with its owner side and index there; PLACE_NONE elsewhere.
+	/// </summary>
+	private int FindPlace(ShadowEraCard card, out int side, out int index) {
+		side = card.ownerSide;
+		index = 0;
+		if (GameModel.GetHero(card) == card)
+			return PLACE_HERO;
+		for (index = 0; index < GameModel.HandCount(); index++) {
+			if (GameModel.GetHand(index) == card)
+				return PLACE_HAND;
+		}
+		for (index = 0; index < GameModel.AlliesCount(side); index++) {
+			if (GameModel.GetAlly(side, index) == card)
+				return PLACE_ALLY;
+		}
+		for (index = 0; index < GameModel.ItemsCount(side); index++) {
+			if (GameModel.GetItems(side, index) == card)
+				return PLACE_ITEM;
+		}
+		return PLACE_NONE;
+	}
+
+	/// <summary>
+	/// The card at a place found by FindPlace, in the current model; null if there is none.
+	/// </summary>
+	private ShadowEraCard CardAt(int place, int side, int index) {
+		if (place == PLACE_HERO)
+			return (side == 0) ? GameModel.GetFirstHero() : GameModel.GetSecondHero();
+		if (place == PLACE_HAND && index < GameModel.HandCount())
+			return GameModel.GetHand(index);
+		if (place == PLACE_ALLY && index < GameModel.AlliesCount(side))
+			return GameModel.GetAlly(side, index);
+		if (place == PLACE_ITEM && index < GameModel.ItemsCount(side))
+			return GameModel.GetItems(side, index);
+		return null;
 	}
 
 	/// <summary>
