@@ -27,10 +27,11 @@ for i in $(seq 50); do grep -q listening "$serverlog" && break; sleep 0.2; done
 for script in tests/*.play; do
 	[ -e "$script" ] || continue
 	dir=$(mktemp -d)
-	awk -v dir="$dir" 'BEGIN { n = 0; f = dir "/run0"; print "Login" > (dir "/scene0") }
-		/^\/\/ scene:/ { if (seen) { n++; f = dir "/run" n } sub(/^\/\/ scene: */, ""); print > (dir "/scene" n); seen = 1; next }
+	awk -v dir="$dir" 'BEGIN { n = 0; f = dir "/run0" }
+		/^\/\/ scene:/ { if (seen) { n++; f = dir "/run" n } sub(/^\/\/ scene: */, ""); scene[n] = $0; seen = 1; next }
 		/^\/\// { print > f; next }
-		{ seen = 1; print > f }' "$script"
+		{ seen = 1; print > f }
+		END { for (i = 0; i <= n; i++) print (i in scene ? scene[i] : "Login") > (dir "/scene" i) }' "$script"
 	ok=1
 	for run in $(ls "$dir" | grep '^run' | sort -V); do
 		n=${run#run}

@@ -51,13 +51,23 @@ namespace Player
 			}
 		}
 
-		// The spell effects under sfx/ turn, grow and fade, then destroy themselves; the flames and
+		// The activation and attack bursts go by themselves when their particles are done, as the
+		// engine's particle animator does. The spell effects under sfx/ turn, grow and fade, then
+		// destroy themselves; the flames and
 		// poison on a card are particle effects started warm. The effects that stay until the code
 		// removes them (the curse, the rain) are plain.
 		static GameObject Effect(string path)
 		{
 			GameObject effect = Quad(path.Substring(path.LastIndexOf('/') + 1), null);
-			if (path == "Flames" || path == "Poison")
+			if (path == "Activated" || path.StartsWith("attacks/"))
+			{
+				// A burst of particles that goes by itself.
+				ParticleEmitter burst = effect.AddComponent<ParticleEmitter>();
+				burst.oneShot = true;
+				burst.maxEnergy = 1.5f;
+				effect.AddComponent<ParticleAnimator>().autodestruct = true;
+			}
+			else if (path == "Flames" || path == "Poison")
 			{
 				effect.AddComponent<ParticleEmitter>();
 				effect.AddComponent<WarmParticleEmitter>();

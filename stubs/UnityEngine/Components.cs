@@ -266,11 +266,35 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
+		/// <summary>How long a particle lives, in seconds.</summary>
+		public float maxEnergy = 1f;
+		/// <summary>Emits its particles once, when it appears.</summary>
+		public bool oneShot;
 		public bool emit { get; set; }
 		public float minSize { get; set; }
 		public float maxSize { get; set; }
 		public void Simulate(float deltaTime) { }
 		public void Emit() { }
 		public void ClearParticles() { }
+	}
+
+	// With autodestruct, the object goes once its particles are done: a one-shot emitter's (or one
+	// that stopped emitting) last particles live maxEnergy seconds.
+	public class ParticleAnimator : Component
+	{
+		public bool autodestruct;
+		internal float born = -1f;
+
+		internal void Tick()
+		{
+			if (!autodestruct)
+				return;
+			if (born < 0f)
+				born = Time.time;
+			ParticleEmitter emitter = gameObject.particleEmitter;
+			float life = emitter != null ? emitter.maxEnergy : 0f;
+			if (Time.time - born >= life && (emitter == null || emitter.oneShot || !emitter.emit))
+				Destroy(gameObject);
+		}
 	}
 }

@@ -134,6 +134,12 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.started)
 					Call(mb, "LateUpdate");
+			foreach (GameObject go in objects.ToArray())
+			{
+				ParticleAnimator particles = go.active ? go.GetComponent<ParticleAnimator>() : null;
+				if (particles != null)
+					particles.Tick();
+			}
 			GUI.BeginFrame();
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.started)
