@@ -5,6 +5,12 @@
 # A play script is player commands, one a line. A line "// scene: NAME" starts a new player run in
 # scene NAME; the runs of one script share a folder, so what one run keeps in PlayerPrefs the next
 # one finds, as on a device. Without such a line the script is one run from the Login scene.
+#
+# Several players at once: a script tests/NAME.play with companions tests/NAME.2.play,
+# tests/NAME.3.play, ... runs together with them, each a player in its own folder, against a server
+# stand-in of their own (so the game ids, and the decks the server deals, are the same every time).
+# To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show"
+# until TEXT is logged or shown (at most 120 s of real time; then "expect TEXT" fails the run).
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -17,30 +23,79 @@ out=$(mktemp)
 dotnet "$player" Test < /dev/null | tee "$out" | grep -E "FAILED|passed, .* failed|^Error" || true
 grep -q " passed, 0 failed" "$out" || status=1
 
-port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
-serverlog=$(mktemp)
-dotnet stubs/server/bin/Debug/net10.0/Server.dll "$port" > "$serverlog" 2>&1 &
-server=$!
-trap 'kill $server 2>/dev/null || true' EXIT
-for i in $(seq 50); do grep -q listening "$serverlog" && break; sleep 0.2; done
+# Starts a server stand-in on a free port, kept in $port.
+servers=""
+trap 'kill $servers 2>/dev/null || true' EXIT
+start_server() {
+	port=$(python3 -c 'import socket; s=socket.socket(); s.bind(("127.0.0.1",0)); print(s.getsockname()[1])')
+	local log=$(mktemp)
+	dotnet stubs/server/bin/Debug/net10.0/Server.dll "$port" > "$log" 2>&1 &
+	servers="$servers $!"
+	for i in $(seq 50); do grep -q listening "$log" && break; sleep 0.2; done
+}
 
-for script in tests/*.play; do
-	[ -e "$script" ] || continue
-	dir=$(mktemp -d)
+# Passes the lines of run file $1 to the player, whose output goes to $2, holding back at "// until"
+# until TEXT is in the output after where the last "// until" found its text.
+feed() {
+	trap '' PIPE
+	local line text at i from=0
+	while IFS= read -r line; do
+		case "$line" in
+		"// until "*)
+			text=${line#// until }
+			for i in $(seq 400); do
+				at=$(tail -c +$((from + 1)) "$2" | grep -boF -- "$text" | head -1 | cut -d: -f1)
+				if [ -n "$at" ]; then from=$((from + at + ${#text})); continue 2; fi
+				printf 'wait 1\nshow\n' || return 0
+				sleep 0.3
+			done
+			echo "expect $text" || return 0;;
+		*) echo "$line" || return 0;;
+		esac
+	done < "$1"
+}
+
+# Runs the player runs of one play script in a fresh folder against the server on $port.
+run_script() {
+	local script=$1 dir=$(mktemp -d) run n
 	awk -v dir="$dir" 'BEGIN { n = 0; f = dir "/run0"; print "Login" > (dir "/scene0") }
 		/^\/\/ scene:/ { if (seen) { n++; f = dir "/run" n } sub(/^\/\/ scene: */, ""); print > (dir "/scene" n); seen = 1; next }
 		/^\/\// { print > f; next }
 		{ seen = 1; print > f }' "$script"
-	ok=1
 	for run in $(ls "$dir" | grep '^run' | sort -V); do
 		n=${run#run}
-		if ! (cd "$dir" && http_proxy="http://127.0.0.1:$port" timeout 300 dotnet "$player" "$(cat scene$n)" < "$run" > "out$n" 2>&1); then
-			ok=0
+		: > "$dir/out$n"
+		if ! (cd "$dir" && feed "$run" "out$n" | http_proxy="http://127.0.0.1:$port" timeout 300 dotnet "$player" "$(cat scene$n)" > "out$n" 2>&1); then
 			echo "--- $script (run $n) failed; its last lines:"
 			tail -40 "$dir/out$n"
-			break
+			echo "play $script: FAILED"
+			return 1
 		fi
 	done
-	if [ $ok = 1 ]; then echo "play $script: passed"; else echo "play $script: FAILED"; status=1; fi
+	echo "play $script: passed"
+}
+
+start_server
+for script in tests/*.play; do
+	[ -e "$script" ] || continue
+	case "$script" in *.[0-9].play) continue;; esac
+	companions=$(ls "${script%.play}".[0-9].play 2>/dev/null || true)
+	if [ -z "$companions" ]; then
+		run_script "$script" || status=1
+		continue
+	fi
+	shared=$port
+	start_server
+	logs=""
+	pids=""
+	for s in "$script" $companions; do
+		log=$(mktemp)
+		logs="$logs $log"
+		run_script "$s" > "$log" &
+		pids="$pids $!"
+	done
+	for p in $pids; do wait $p || status=1; done
+	cat $logs
+	port=$shared
 done
 exit $status

@@ -70,6 +70,7 @@ public class GameController
         if (isAttacking)
         {
             GameModel.target = card;
+            GameModel.attacker.SetTarget(card);
             GameModel.Attack(GameModel.attacker, card);
         }
     }

@@ -1674,6 +1674,7 @@ public class GameManager : MonoBehaviour {
                    
                 string[] libraryStr = lines[1].Split(',');
 
+                playerName = name;
                 library.Clear();
                 playerDeck.Clear();
                 for (int i = 0; i < libraryStr.Length; i++) {

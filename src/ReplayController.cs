@@ -229,8 +229,8 @@ public class ReplayController : GameController {
 				}
 				break;
 			case 'T':
-				// "T-" cancels targeting and gives back what was paid: energy for abilities,
-				// resources for summons, and the card goes back to hand.
+				// "T-" cancels targeting and gives back what was paid: shadow energy for the abilities
+				// that spend it, resources otherwise, and a cast card goes back to hand.
 				if (nextCmd == "T-") {
 					GameModel.attacker.ClearTargets();
 					
@@ -246,7 +246,7 @@ public class ReplayController : GameController {
 						if (GameModel.AlliesContains(GameModel.attacker) || GameModel.GetHero() == GameModel.attacker || GameModel.ItemsContains(GameModel.attacker)) {
 							count = GameModel.attacker.AbilityCost();
 							
-							if (GameModel.attacker.cardType == CardTypeEnum.Ally || 
+							if (GameModel.attacker.cardType == CardTypeEnum.Hero || 
 								GameModel.attacker.cardType == CardTypeEnum.Weapon || 
 								GameModel.attacker.cardType == CardTypeEnum.Armor)
 								spendEnergy = true;

@@ -339,6 +339,13 @@ namespace UnityEngine
 				return;
 			}
 			co.waitingFor = co.routine.Current;
+			// As in the engine, a coroutine that waits for one already finished (a call here whose
+			// WWW was done at once) goes on at once, before any other coroutine runs.
+			if (co.waitingFor is Coroutine && ((Coroutine)co.waitingFor).done)
+			{
+				Advance(co);
+				return;
+			}
 			co.yieldFrame = FrameCount;
 			WaitForSeconds wait = co.waitingFor as WaitForSeconds;
 			if (wait != null)

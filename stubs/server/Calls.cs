@@ -100,6 +100,8 @@ namespace Server
 				case "status": return Accounts.Status(r);
 				case "world": return World.Quests(r);
 				case "endgame": return World.EndGame(r);
+				case "lobby": return Lobby.Call(r);
+				case "friend": return Friends.Call(r);
 			}
 			return "Error: " + name + ".php is not served";
 		}
