@@ -45,7 +45,9 @@ namespace UnityEngine
 		public override bool Equals(object o)
 		{
 			Object other = o as Object;
-			if (o != null && other == null)
+			// Only what is no Object at all is unequal here; a destroyed object still equals
+			// itself (and null), as in the engine, so that a list can remove it.
+			if (o != null && (object)other == null)
 				return false;
 			return this == other;
 		}

@@ -64,16 +64,16 @@ namespace Server
 			games.RemoveAll(g => g.State == "waiting" && (DateTime.Now - g.Seen).TotalSeconds > StaleSeconds);
 		}
 
-		// Ten lines a game, each ending in a newline: the game reads the list up to its last newline.
+		// The last 50 games, oldest first, ten lines a game, each ending in a newline: the game reads
+		// the list up to its last newline.
 		static string List(Request r, string search)
 		{
 			List<Game> shown = new List<Game>();
-			for (int i = games.Count - 1; i >= 0 && shown.Count < 50; i--)
-			{
-				Game g = games[i];
+			foreach (Game g in games)
 				if (search == "" || Has(g.Player1, search) || Has(g.Player2, search))
 					shown.Add(g);
-			}
+			if (shown.Count > 50)
+				shown.RemoveRange(0, shown.Count - 50);
 			StringBuilder b = new StringBuilder("OK\n").Append(shown.Count).Append("\n");
 			foreach (Game g in shown)
 			{
