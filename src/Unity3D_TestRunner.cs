@@ -99,6 +99,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
+		suite.AddAll(new ReplayController_Test());
 		suite.AddAll(new ShadowArmorGrowth_Test());
 		suite.AddAll(new ShadowEnergyImmuneAlly_Test());
 		suite.AddAll(new SoloAllyBow_Test());
