@@ -354,9 +354,7 @@ private System.DateTime lastPing;
 						// Every completed target or cast adds 15 seconds to the turn timer.
 						GameManager.mpTurnTime += 15;
 						GameManager.RecordMove(GameManager.MoveTypeEnum.cast, null);
-						// DONE checks this controller's isAbility, while the TARGET paths check
-						// GameModel.isAbility.
-						if (isAbility) {
+						if (GameModel.isAbility) {
 							GameModel.attacker.OnUseAbility();
 						}else {
 							GameModel.attacker.OnCast();

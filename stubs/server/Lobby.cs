@@ -28,8 +28,8 @@ namespace Server
 
 	public static class Lobby
 	{
-		/// <summary>A waiting game whose creator has not pinged for this long is dropped.</summary>
-		const int StaleSeconds = 60;
+		/// <summary>A waiting game whose creator has not pinged for this long (s) is dropped.</summary>
+		const int StaleSeconds = 600;
 		static readonly List<Game> games = new List<Game>();
 		static int nextId = 1;
 
