@@ -10,7 +10,7 @@
 # tests/NAME.3.play, ... runs together with them, each a player in its own folder, against a server
 # stand-in of their own (so the game ids, and the decks the server deals, are the same every time).
 # To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show"
-# until TEXT is logged or shown (at most 120 s of real time; then "expect TEXT" fails the run).
+# until TEXT is logged or shown (400 times at most, about two minutes; then "expect TEXT" fails the run).
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
