@@ -140,6 +140,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ProtectorAllyCard_Test());
 		suite.AddAll(new RareHunterAllyCard60_Test());
 		suite.AddAll(new RareMageAllyCard_Test());
+		suite.AddAll(new ReplayController_Test());
 		suite.AddAll(new ShadowArmorGrowth_Test());
 		suite.AddAll(new ShadowEnergyImmuneAlly_Test());
 		suite.AddAll(new SimulationCopy_Test());

@@ -107,6 +107,8 @@ namespace Server
 				case "update_deck": return Decks.Update(r);
 				case "load": return Decks.Load(r);
 				case "update_ai_deck": return Decks.AIDeck(r);
+				case "lobby": return Lobby.Call(r);
+				case "friend": return Friends.Call(r);
 			}
 			return "Error: " + name + ".php is not served";
 		}
