@@ -77,7 +77,7 @@ namespace Player
 				RotateAndEmit spin = effect.AddComponent<RotateAndEmit>();
 				spin.objectToRotate = effect;
 				spin.emitter = effect.AddComponent<ParticleEmitter>();
-				spin.timeToRotate = 1.5f;
+				spin.timeToRotate = 2.5f;
 				spin.secsPerRotation = 1.5f;
 				spin.endScale = 2f;
 				spin.emitDelay = 0.2f;

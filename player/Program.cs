@@ -170,7 +170,7 @@ namespace Player
 			List<string> names = new List<string>();
 			foreach (KeyValuePair<string, int> o in others)
 				names.Add(o.Value > 1 ? o.Key + " x" + o.Value : o.Key);
-			Print("--- objects --- " + string.Join(", ", names));
+			Print("--- " + names.Count + " objects --- " + string.Join(", ", names));
 		}
 
 		// A control's text; a toggle's with its value, as "Remember me (on)".
