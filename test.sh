@@ -9,8 +9,9 @@
 # Several players at once: a script tests/NAME.play with companions tests/NAME.2.play,
 # tests/NAME.3.play, ... runs together with them, each a player in its own folder, against a server
 # stand-in of their own (so the game ids, and the decks the server deals, are the same every time).
-# To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show"
-# until TEXT is logged or shown (400 times at most, about two minutes; then "expect TEXT" fails the run).
+# To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show",
+# each pair once the last one was shown, until TEXT is logged or shown (looking 400 times at most,
+# about two minutes; then "expect TEXT" fails the run).
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -38,15 +39,22 @@ start_server() {
 # until TEXT is in the output after where the last "// until" found its text.
 feed() {
 	trap '' PIPE
-	local line text at i from=0
+	local line text at i shown want from=0
 	while IFS= read -r line; do
 		case "$line" in
 		"// until "*)
 			text=${line#// until }
+			want=0
 			for i in $(seq 400); do
 				at=$(tail -c +$((from + 1)) "$2" | grep -boF -- "$text" | head -1 | cut -d: -f1)
 				if [ -n "$at" ]; then from=$((from + at + ${#text})); continue 2; fi
-				printf 'wait 1\nshow\n' || return 0
+				# The next wait goes once the player has shown the last one, so that a long command
+				# before the line does not pile waits up behind it.
+				shown=$(grep -c '^> show$' "$2" || true)
+				if [ "$shown" -ge "$want" ]; then
+					printf 'wait 1\nshow\n' || return 0
+					want=$((shown + 1))
+				fi
 				sleep 0.3
 			done
 			echo "expect $text" || return 0;;

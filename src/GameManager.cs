@@ -3178,7 +3178,7 @@ public class GameManager : MonoBehaviour {
         }
         else {
             List<string> playerPacks = new List<string>();
-            int size = 2;
+            int size = tournamentInfo.cursize;
             for (int i=0; i<size; i++) {
                 string data = string.Empty;
                 data += "randompacks=abc\n" + "size=6\n";

@@ -587,6 +587,7 @@ public class Tournament : MonoBehaviour {
 		{
 			if( GUI.Button(buttonRect, "Get Reward") )
 			{
+				GameManager.tid = 0;
 				GameManager.LoadScene("Lobby");
 			}
 			return;

@@ -890,6 +890,7 @@ public class TournamentDraftMode
 		while (deck.Count < 30) {
 			int pick = UnityEngine.Random.Range(0, availableCards.Count);
 			deck.Add(availableCards[pick]);
+			availableCards.RemoveAt(pick);
 		}
 		
 		string deckSend = string.Empty + deck[0];

@@ -152,6 +152,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new UncommonMageAllyCard_Test());
 		suite.AddAll(new UncommonMageElectricItemCard_Test());
 		suite.AddAll(new UncommonMageFreezeAbilityCard_Test());
+		suite.AddAll(new TournamentDraftMode_Test());
 		suite.AddAll(new UncommonMageResourceAbilityCard_Test());
 		suite.AddAll(new UncommonWarriorAllyCard_Test());
 		suite.AddAll(new WispAttachmentAlly_Test());

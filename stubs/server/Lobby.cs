@@ -1,7 +1,8 @@
-// lobby.php: the games between players. A game has a type (normal here; meltdown and the
-// tournament kinds are listed by type but their calls are not served), its two players and their
-// decks (each account's stored deck, shuffled once when the player takes a seat, the same order
-// sent to both), the move history, the chat lines and, once endgame.php reports it, the victor.
+// lobby.php: the games between players. A game has a type (normal; meltdown, played with decks
+// drafted from four random packs; a tournament's row, whose calls Tournaments.cs serves), its two
+// players and their decks (each account's stored deck, or the drafted one, shuffled once when the
+// player takes a seat, the same order sent to both), the move history, the chat lines and, once
+// endgame.php reports it, the victor.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -47,11 +48,29 @@ namespace Server
 				case "cmd": return Cmd(r);
 				case "chat": return ChatLine(r);
 				case "leave": return Leave(r);
+				case "game_mode": return Mode(r);
+				case "meltdown": return Meltdown(r);
+				case "join_meltdown": return JoinMeltdown(r);
+				case "exist_game": return Exists(r);
+				case "meltdown_deck": return MeltdownDeck(r);
+				case "tournament": return Tournaments.Create(r);
+				case "join_tour": return Tournaments.Join(r);
+				case "tour_update": return Tournaments.Update(r);
+				case "chat_tour": return Tournaments.Chat(r);
+				case "leave_tour": return Tournaments.Leave(r);
+				case "start_tour": return Tournaments.Start(r);
+				case "start_draft_tour_deck": return Tournaments.DraftStarted(r);
+				case "get_tour_info": return Tournaments.Info(r);
+				case "choose_library_card": return Tournaments.Pick(r);
+				case "get_library_card": return Tournaments.Picks(r);
+				case "choose_tour_deck": return Tournaments.ChooseDeck(r);
+				case "tour_match": return Tournaments.Match(r);
+				case "tour_match_state": return Tournaments.MatchState(r);
 			}
 			return "Error: lobby.php a=" + r["a"] + " is not served";
 		}
 
-		static Game Find(int id)
+		public static Game Find(int id)
 		{
 			foreach (Game g in games)
 				if (g.Id == id)
@@ -93,22 +112,36 @@ namespace Server
 
 		static Game New(Account a, string password, bool quick)
 		{
+			Game g = Open(a, "normal", password, a.Deck);
+			g.Quick = quick;
+			return g;
+		}
+
+		/// <summary>A new game of the type, waiting, its creator in the first seat with the deck given.</summary>
+		public static Game Open(Account a, string type, string password, List<int> deck)
+		{
 			Game g = new Game();
 			g.Id = nextId++;
+			g.Type = type;
 			g.Password = password;
-			g.Quick = quick;
 			g.Player1 = a;
-			g.Deck1 = Shuffled(a, g.Id * 2);
+			g.Deck1 = Shuffled(deck, g.Id * 2);
 			g.Created = DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 			games.Add(g);
 			return g;
 		}
 
-		// The account's stored deck in an order of the server's: seeded by the game and seat, so a
-		// game is dealt the same way each time the stand-in runs.
-		static string Shuffled(Account a, int seed)
+		/// <summary>Takes a game off the list (a tournament that nobody waits in any more).</summary>
+		public static void Remove(Game g)
 		{
-			List<int> deck = new List<int>(a.Deck);
+			games.Remove(g);
+		}
+
+		// A deck in an order of the server's: seeded by the game and seat, so a game is dealt the
+		// same way each time the stand-in runs.
+		static string Shuffled(List<int> cards, int seed)
+		{
+			List<int> deck = new List<int>(cards);
 			Random random = new Random(seed);
 			for (int i = deck.Count - 1; i > 0; i--)
 			{
@@ -120,10 +153,11 @@ namespace Server
 			return Store.Csv(deck);
 		}
 
-		static void Seat(Game g, Account a)
+		/// <summary>The second player takes a seat with the deck given, and the game begins.</summary>
+		public static void Seat(Game g, Account a, List<int> deck)
 		{
 			g.Player2 = a;
-			g.Deck2 = Shuffled(a, g.Id * 2 + 1);
+			g.Deck2 = Shuffled(deck, g.Id * 2 + 1);
 			g.State = "playing";
 		}
 
@@ -147,7 +181,7 @@ namespace Server
 			foreach (Game g in games)
 				if (g.Quick && g.State == "waiting")
 				{
-					Seat(g, a);
+					Seat(g, a, a.Deck);
 					return "OK\n" + g.Id;
 				}
 			return "OK\n" + New(a, "", true).Id;
@@ -168,7 +202,7 @@ namespace Server
 					return "Wrong password.";
 				if (r.Account.Deck.Count == 0)
 					return "You have no deck to play with.";
-				Seat(g, r.Account);
+				Seat(g, r.Account, r.Account.Deck);
 				return "OK\njoined";
 			}
 			return "OK\nwatching";
@@ -182,10 +216,13 @@ namespace Server
 			if (r.Account == g.Player1)
 				g.Seen = DateTime.Now;
 			int from = Math.Max(0, Math.Min(r.Int("chatlines"), g.Chat.Count));
+			// A meltdown game's second player is told only once the drafted deck has come: the
+			// creator's game begins as soon as it sees a second name.
+			bool drafting = g.State == "drafting";
 			StringBuilder b = new StringBuilder("OK\n");
-			b.Append(g.State).Append("\n").Append(g.Player1.Name).Append("\n").Append(g.Deck1).Append("\n");
-			b.Append(g.Player2 != null ? g.Player2.Name : "").Append("\n").Append(g.Deck2).Append("\n");
-			b.Append(Turn(g)).Append("\n").Append(g.History).Append("\n").Append(g.Victor).Append("\n");
+			b.Append(drafting ? "waiting" : g.State).Append("\n").Append(g.Player1.Name).Append("\n").Append(g.Deck1).Append("\n");
+			b.Append(g.Player2 != null && !drafting ? g.Player2.Name : "").Append("\n").Append(g.Deck2).Append("\n");
+			b.Append(drafting ? "" : Turn(g)).Append("\n").Append(g.History).Append("\n").Append(g.Victor).Append("\n");
 			b.Append(g.Chat.Count - from);
 			for (int i = from; i < g.Chat.Count; i++)
 				b.Append("\n").Append(g.Chat[i]);
@@ -228,22 +265,114 @@ namespace Server
 			return "OK";
 		}
 
+		// The creator of a waiting game takes it off the list; a player drafting for a meltdown
+		// game gives the seat back. A tournament is left with leave_tour.
 		static string Leave(Request r)
 		{
 			Game g = Find(r.Int("game_id"));
-			if (g != null && g.State == "waiting" && g.Player1 == r.Account)
+			if (g != null && g.State == "waiting" && g.Player1 == r.Account && !g.Type.StartsWith("tournament"))
 			{
 				games.Remove(g);
+				if (g.Type == "meltdown")
+					r.Account.Money += MeltdownFee;
+				return "OK";
+			}
+			if (g != null && g.State == "drafting" && g.Player2 == r.Account)
+			{
+				g.Player2 = null;
+				g.State = "waiting";
 				return "OK";
 			}
 			return "The game has already started.";
+		}
+
+		// The type of a game, raw; a meltdown drafted before its game exists asks with id 0.
+		static string Mode(Request r)
+		{
+			Game g = Find(r.Int("game_id"));
+			return g != null ? g.Type : "none";
+		}
+
+		/// <summary>A meltdown game costs each player this much gold, as the Create Game page says.</summary>
+		const int MeltdownFee = 200;
+
+		// A meltdown deck: a hero first and at least 30 cards, each one dealt to the player in the
+		// last four packs (sleeves come from the player's own library).
+		static string CheckDeck(Account a, List<int> deck)
+		{
+			if (deck.Count < 30 || deck[0] > 20)
+				return "Your deck needs a hero and at least 30 cards.";
+			List<int> dealt = Shop.Dealt(a);
+			foreach (int card in deck)
+				if (card < 510000 && !dealt.Remove(card))
+					return "Card " + card + " was not in your packs.";
+			if (a.Money < MeltdownFee)
+				return "A meltdown game costs " + MeltdownFee + " gold.";
+			return null;
+		}
+
+		// d= the creator's drafted deck; the game waits for a second player.
+		static string Meltdown(Request r)
+		{
+			List<int> deck = Store.ParseCsv(r["d"]);
+			string refused = CheckDeck(r.Account, deck);
+			if (refused != null)
+				return refused;
+			r.Account.Money -= MeltdownFee;
+			return "OK\n" + Open(r.Account, "meltdown", r["p"], deck).Id;
+		}
+
+		// "joined" holds the second seat while the player drafts (the creator is not told yet);
+		// a game already begun is watched.
+		static string JoinMeltdown(Request r)
+		{
+			Game g = Find(r.Int("game_id"));
+			if (g == null)
+				return "Unknown game id " + r["game_id"] + ".";
+			if (g.State == "waiting" && g.Player1 == r.Account)
+				return "This is your own game; it waits for a second player.";
+			if (g.State == "drafting" && g.Player2 != r.Account)
+				return "A player is drafting a deck for this game.";
+			if (g.State == "waiting" || g.State == "drafting")
+			{
+				if (g.Password != "" && r["p"] != g.Password)
+					return "Wrong password.";
+				g.Player2 = r.Account;
+				g.State = "drafting";
+				return "OK\njoined";
+			}
+			return "OK\nwatching";
+		}
+
+		// Whether the seat held while drafting is still there.
+		static string Exists(Request r)
+		{
+			Game g = Find(r.Int("game_id"));
+			if (g == null || g.State != "drafting" || g.Player2 != r.Account)
+				return "The game is no longer there.";
+			return "OK";
+		}
+
+		// d= the second player's drafted deck: now the game begins.
+		static string MeltdownDeck(Request r)
+		{
+			Game g = Find(r.Int("game_id"));
+			if (g == null || g.State != "drafting" || g.Player2 != r.Account)
+				return "The game is no longer there.";
+			List<int> deck = Store.ParseCsv(r["d"]);
+			string refused = CheckDeck(r.Account, deck);
+			if (refused != null)
+				return refused;
+			r.Account.Money -= MeltdownFee;
+			Seat(g, r.Account, deck);
+			return "OK\nseated";
 		}
 
 		/// <summary>Records the result of a match between players; the rating moves for a win or a loss.</summary>
 		public static void Finish(Account a, int mid, int res, ref int gold, ref int exp)
 		{
 			Game g = Find(mid);
-			if (g == null || (a != g.Player1 && a != g.Player2))
+			if (g == null || g.Type.StartsWith("tournament") || (a != g.Player1 && a != g.Player2))
 				return;
 			Account other = a == g.Player1 ? g.Player2 : g.Player1;
 			if (other == null)

@@ -1,6 +1,7 @@
 // iap.php, buycard.php and sellcard.php: the packs bought with the account's crystals, made from
-// the game's card data, and the cards bought from and sold to the merchant for gold. No real-money
-// purchase is ever paid here: nothing grants crystals.
+// the game's card data, the free random packs of a meltdown or tournament draft, and the cards
+// bought from and sold to the merchant for gold. No real-money purchase is ever paid here: nothing
+// grants crystals.
 using System;
 using System.Collections.Generic;
 
@@ -10,7 +11,8 @@ namespace Server
 	{
 		/// <summary>The crystal price of each fixed pack (items 500 to 510), as the game shows it.</summary>
 		public const int PackPrice = 100;
-		static readonly Random random = new Random();
+		// Seeded: a server run deals the same packs in the same order, so play scripts can count on them.
+		static readonly Random random = new Random(1);
 
 		// packs=db lists no packs besides the fixed ones; product= is the store product id of a
 		// fixed pack, which ends in ".booster" (item 500) or ".deck01" to ".deck10" (501 to 510).
@@ -18,6 +20,10 @@ namespace Server
 		{
 			if (r["packs"] != "")
 				return "none";
+			if (r["random4packs"] != "")
+				return RandomPacks(r.Account, 4);
+			if (r["randompacks"] != "")
+				return RandomPacks(null, Math.Max(1, Math.Min(r.Int("size"), 10)));
 			string product = r["product"];
 			string item = product.Substring(product.LastIndexOf('.') + 1);
 			int deck;
@@ -34,6 +40,32 @@ namespace Server
 			a.Crystals -= PackPrice;
 			a.Library.AddRange(cards);
 			return "OK\n" + Store.Csv(cards);
+		}
+
+		/// <summary>The cards of the last four packs dealt to each account for a meltdown deck.</summary>
+		static readonly Dictionary<Account, List<int>> dealt = new Dictionary<Account, List<int>>();
+
+		public static List<int> Dealt(Account a)
+		{
+			List<int> cards;
+			return dealt.TryGetValue(a, out cards) ? new List<int>(cards) : new List<int>();
+		}
+
+		// count boosters, raw: packs split by '#', cards by ',', each pack's hero last (the draft of
+		// a tournament drops it). The packs of a meltdown are kept as the account's.
+		static string RandomPacks(Account a, int count)
+		{
+			List<string> packs = new List<string>();
+			List<int> all = new List<int>();
+			for (int i = 0; i < count; i++)
+			{
+				List<int> pack = Booster();
+				all.AddRange(pack);
+				packs.Add(Store.Csv(pack));
+			}
+			if (a != null)
+				dealt[a] = all;
+			return string.Join("#", packs.ToArray());
 		}
 
 		// 10 common cards, 3 uncommon, 1 rare or better and 1 hero; one pack in five has one card

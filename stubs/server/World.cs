@@ -1,5 +1,5 @@
 // news.php, world.php and endgame.php: the news, the quests of the world map (fixed data) and the
-// result of a match.
+// result of a match (one in a tournament goes through Tournaments).
 using System.Collections.Generic;
 using System.Text;
 
@@ -66,7 +66,12 @@ namespace Server
 			int mid = r.Int("mid");
 			int oldRating = a.Rating;
 			int gold = 0, exp = 0;
-			if (mid != 0)
+			string champion = "";
+			if (r.Int("tid") != 0)
+			{
+				champion = Tournaments.EndGame(a, r.Int("tid"), mid, res, ref gold, ref exp);
+			}
+			else if (mid != 0)
 			{
 				Lobby.Finish(a, mid, res, ref gold, ref exp);
 			}
@@ -97,6 +102,7 @@ namespace Server
 			string text = (res == 1 ? "Victory! " : res == 2 ? "A draw. " : "Defeat. ") + "You gain " + gold + " gold and " + exp + " experience.";
 			if (a.Rating != oldRating)
 				text += " Rating " + a.Rating + ".";
+			text += champion;
 			return "OK\n" + text + "\n" + a.Money + "\n" + a.Exp + "\n" + a.Level + "\n" + a.Rating + "\n" + a.Crystals;
 		}
 	}
