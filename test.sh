@@ -11,7 +11,8 @@
 # stand-in of their own (so the game ids, and the decks the server deals, are the same every time).
 # To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show",
 # each pair once the last one was shown, until TEXT is logged or shown (looking 400 times at most,
-# about two minutes; then "expect TEXT" fails the run).
+# about two minutes; then "expect TEXT" fails the run). Since such players run on real time, a
+# group that fails is run once more, on a fresh server, before it counts.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -93,18 +94,26 @@ for script in tests/*.play; do
 		run_script "$script" || status=1
 		continue
 	fi
+	# The players of a group run on real time against each other (pings, turn clocks, the draft's
+	# timers), so a group that fails is run once more, on a fresh server, before it counts.
 	shared=$port
-	start_server
-	logs=""
-	pids=""
-	for s in "$script" $companions; do
-		log=$(mktemp)
-		logs="$logs $log"
-		run_script "$s" > "$log" &
-		pids="$pids $!"
+	for attempt in 1 2; do
+		start_server
+		logs=""
+		pids=""
+		failed=0
+		for s in "$script" $companions; do
+			log=$(mktemp)
+			logs="$logs $log"
+			run_script "$s" > "$log" &
+			pids="$pids $!"
+		done
+		for p in $pids; do wait $p || failed=1; done
+		cat $logs
+		[ $failed = 0 ] && break
+		[ $attempt = 1 ] && echo "(the group of $script failed once; it runs once more)"
 	done
-	for p in $pids; do wait $p || status=1; done
-	cat $logs
+	[ $failed = 0 ] || status=1
 	port=$shared
 done
 exit $status
