@@ -1,15 +1,9 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// Card 63: a common Priest ally, cost 4, 2 attack, 4 health. While it is in play, the cards in its
-/// owner's hand that cost 5 or more cost 1 less: the cost is lowered on those cards when it is
-/// summoned and at the start of each of its owner's turns, and raised again on those still in
-/// hand when it leaves play. While it carries an attachment it takes 1 less damage and has
-/// Steadfast.
+/// owner's hand that cost 5 or more cost 1 less (HandCostReducingAlly). While it carries an
+/// attachment it takes 1 less damage and has Steadfast.
 /// </summary>
-public class PriestAllyCard63 : SpecificCard {
-
-	private List<ShadowEraCard> reduced = new List<ShadowEraCard>();
+public class PriestAllyCard63 : HandCostReducingAlly {
 
 	public PriestAllyCard63() {
 	}
@@ -26,42 +20,8 @@ public class PriestAllyCard63 : SpecificCard {
 		parent.maxHealth = 4;
 	}
 	
-	/// <summary>
-	/// The owner's side is made current while its hand is read.
-	/// </summary>
-	private void ReduceHand() {
-		int lastSide = GameModel.CurSide();
-		GameModel.SetCurSide(parent.ownerSide);
-		for (int i = 0; i < GameModel.HandCount(); i++) {
-			ShadowEraCard card = GameModel.GetHand(i);
-			if (card.castCost >= 5 && !reduced.Contains(card)) {
-				card.castCost--;
-				reduced.Add(card);
-			}
-		}
-		GameModel.SetCurSide(lastSide);
-	}
-	
-	public override void OnSummoned(ShadowEraCard card) {
-		if (card == parent) {
-			ReduceHand();
-		}
-	}
-	
-	public override void OnTurnStart() {
-		ReduceHand();
-	}
-	
-	/// <summary>
-	/// A card already played keeps its lowered cost until it is reset in turn.
-	/// </summary>
-	public override void OnKilled() {
-		for (int i = 0; i < reduced.Count; i++) {
-			if (GameModel.HandContains(reduced[i])) {
-				reduced[i].castCost++;
-			}
-		}
-		reduced.Clear();
+	protected override bool IsReduced(ShadowEraCard card) {
+		return card.castCost >= 5;
 	}
 	
 	public override int GetDamageReduction(ShadowEraCard check, int damage, ShadowEraCard attacker, bool isCombatDamage, AttackTypeEnum damageType) {
