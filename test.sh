@@ -11,8 +11,12 @@
 # stand-in of their own (so the game ids, and the decks the server deals, are the same every time).
 # To wait for what another player does, a line "// until TEXT" gives the player "wait 1" and "show",
 # each pair once the last one was shown, until TEXT is logged or shown (looking 400 times at most,
-# about two minutes; then "expect TEXT" fails the run). Since such players run on real time, a
-# group that fails is run once more, on a fresh server, before it counts.
+# about two minutes; then "expect TEXT" fails the run).
+#
+# Each script, or group, has a server stand-in of its own, and one that fails runs once more, on a
+# fresh server, before it counts: players of a group run on real time against each other (pings,
+# turn clocks, the draft's timers), and the game takes any reply that begins with "KO" or "RT" for a
+# kick or a retry (GameManager.DoPost), which an encrypted reply does by chance once in 2048 calls.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
@@ -85,18 +89,10 @@ run_script() {
 	echo "play $script: passed"
 }
 
-start_server
 for script in tests/*.play; do
 	[ -e "$script" ] || continue
 	case "$script" in *.[0-9].play) continue;; esac
 	companions=$(ls "${script%.play}".[0-9].play 2>/dev/null || true)
-	if [ -z "$companions" ]; then
-		run_script "$script" || status=1
-		continue
-	fi
-	# The players of a group run on real time against each other (pings, turn clocks, the draft's
-	# timers), so a group that fails is run once more, on a fresh server, before it counts.
-	shared=$port
 	for attempt in 1 2; do
 		start_server
 		logs=""
@@ -111,9 +107,8 @@ for script in tests/*.play; do
 		for p in $pids; do wait $p || failed=1; done
 		cat $logs
 		[ $failed = 0 ] && break
-		[ $attempt = 1 ] && echo "(the group of $script failed once; it runs once more)"
+		[ $attempt = 1 ] && echo "($script failed once; it runs once more)"
 	done
 	[ $failed = 0 ] || status=1
-	port=$shared
 done
 exit $status
