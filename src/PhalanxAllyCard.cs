@@ -6,13 +6,8 @@ Phalanx, Protector
 
 Gets +1 attack and +1 max health for each other living Phalanx ally its owner controls.
 */
-public class PhalanxAllyCard : SpecificCard 
+public class PhalanxAllyCard : CountBoostAlly 
 {
-	/// <summary>
-	/// Health bonus already applied, kept so each recount changes max health only by the difference.
-	/// </summary>
-	private int curHealthBoost;
-
 	public PhalanxAllyCard()	{}
 	
 	public override void Init()
@@ -35,7 +30,7 @@ public class PhalanxAllyCard : SpecificCard
 	/// <summary>
 	/// Other Phalanx allies on the owner's side; one already at 0 health no longer counts.
 	/// </summary>
-	private int PhalanxCount()
+	protected override int BoostCount()
 	{
 		int count = 0;
 		for (int i = 0; i < GameModel.AlliesCount(parent.ownerSide); i++) {
@@ -45,40 +40,5 @@ public class PhalanxAllyCard : SpecificCard
 			}
 		}
 		return count;
-	}
-	
-	/// <summary>
-	/// A gain adds max health and heals it; a loss removes max health and deals that much damage.
-	/// </summary>
-	public override void OnSummoned(ShadowEraCard card)
-	{
-		int value = PhalanxCount();
-		if (value > curHealthBoost) {
-			parent.maxHealth += (value - curHealthBoost);
-			parent.Heal(value - curHealthBoost);
-		}
-		else if (value != curHealthBoost) {
-			parent.maxHealth -= (curHealthBoost - value);
-			parent.Damage(curHealthBoost - value);
-		}
-		curHealthBoost = value;
-		parent.UpdateAttack();
-	}
-	
-	/// <summary>
-	/// A dying Phalanx ally is still on the board here but already at 0 health, so the recount
-	/// leaves it out.
-	/// </summary>
-	public override void OnDestroyed(ShadowEraCard card)
-	{
-		OnSummoned(card);
-	}
-	
-	public override int GetAttackValueChange(ShadowEraCard card)
-	{
-		if (card != parent) {
-			return 0;
-		}
-		return PhalanxCount();
 	}
 }
