@@ -846,8 +846,8 @@ public class AIDeckBuilder : MonoBehaviour {
 			// A drop inside the deck band (z between -90 and -20) adds the card when CheckCard
 			// allows it. Dragging a deck card out of the band removes it, and any other drop sends
 			// the card back.
-			if (lastPosition.z > -90 && lastPosition.z < -20 && CheckCard(cardNumber)) {
-				if (deckCards.Count == 0 || cardNumber <= 20) {
+			if (lastPosition.z > -90 && lastPosition.z < -20 && (deckCards.Contains(card) || CheckCard(cardNumber))) {
+				if (!deckCards.Contains(card) && (deckCards.Count == 0 || cardNumber <= 20)) {
 					ResetLibrary();
 				}
 				if (deckCards.Contains(card) ) {
