@@ -77,7 +77,7 @@ public class AmbushDrawCard : SpecificCard {
 
 		// The computer plays this only when its costliest ally costs 3 or more.
 		ShadowEraCard targetToPick = AI_PickBestTarget ();
-		if (targetToPick.castCost >= 3) {
+		if (targetToPick != null && targetToPick.castCost >= 3) {
 			return 100.0f;
 		}
 		return -100.0f;
