@@ -155,7 +155,7 @@ public class CardObject : MonoBehaviour
 	private void OnMouseUp()
 	{
 		// handle single card clicks
-		sTween.stop(cardTran.gameObject);
+		sTween.stop(gameObject);
 		onPress = false;
 		if (gameObject == GameManager.cardDragingObj)
 		{
