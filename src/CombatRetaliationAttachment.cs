@@ -38,8 +38,10 @@ public class CombatRetaliationAttachment : SpecificCard {
 
 		// A host that attacked hits its target for 2; a host that defended hits the attacker.
 		// Cards already in the graveyard are skipped.
-		if (attacker == parent.attachedTo && !GameModel.GraveyardContains(target)) {
-			target.Damage(2, 0.0f, parent.attachedTo);
+		if (attacker == parent.attachedTo) {
+			if (!GameModel.GraveyardContains(target)) {
+				target.Damage(2, 0.0f, parent.attachedTo);
+				}
 			}
 		else if (!GameModel.GraveyardContains(attacker)) {
 			attacker.Damage(2, 0.0f, parent.attachedTo);
