@@ -31,6 +31,9 @@ public class CurseItemCard : SpecificCard {
 			
 			testCard.UpdateAttack();
 		}
+		for (int i = 0; i < GameModel.EnemyAlliesCount(); i++) {
+			GameModel.GetEnemyAlly(i).UpdateAttack();
+		}
 	}
 	
 	/// <summary>
