@@ -1190,6 +1190,9 @@ public class DeckBuilder : MonoBehaviour
             {
                 heroNumber = int.Parse(toBeSaved[0]);
             }
+            // A foil hero id (id+1000) counts as the same hero as its plain id.
+            if (heroNumber > 1000 && heroNumber <= 1020)
+                heroNumber -= 1000;
             result.Add(heroNumber);
         }
         listExtraDeckName.Clear();
@@ -1563,10 +1566,10 @@ public class DeckBuilder : MonoBehaviour
         else if (!blockedInput && isDrugged)
         {
             // A drop counts as adding to the deck only inside the deck band (z between -90 and
-            // -20), and only for cards passing CheckCard.
-            if (lastPosition.z > -90 && lastPosition.z < -20 && CheckCard(cardNumber))
+            // -20), and only for cards passing CheckCard; a deck card dropped there stays.
+            if (lastPosition.z > -90 && lastPosition.z < -20 && (deckCards.Contains(card) || CheckCard(cardNumber)))
             {//Select Card and add deck
-                if (deckCards.Count == 0 || (cardNumber <= 20 || (cardNumber >= 1000 && cardNumber <= 1020)))
+                if (!deckCards.Contains(card) && (deckCards.Count == 0 || (cardNumber <= 20 || (cardNumber >= 1000 && cardNumber <= 1020))))
                 {//Reset library
                     ResetLibrary();
                 }
