@@ -1295,7 +1295,7 @@ public class DraftMode : MonoBehaviour {
 				// Dropping in the deck strip (z between -90 and -20) adds the card if it is
 				// allowed. A deck card dropped there snaps back, and a deck card dropped anywhere
 				// else is removed.
-				if (lastPosition.z > -90 && lastPosition.z < -20 && CheckCard(cardNumberAndSet)) {
+				if (lastPosition.z > -90 && lastPosition.z < -20 && (deckCards.Contains(card) || CheckCard(cardNumberAndSet))) {
 					if (deckCards.Contains(card)) {
 						sTween.moveTo(card, 0.5f, 0, firstPosition);
 						sTween.moveTo(selectEffect, 0.5f, 0, firstPosition);
