@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+
 public class EnemyWeakeningItem : SpecificCard {
+	private List<ShadowEraCard> weakened = new List<ShadowEraCard>();
 		
 	public EnemyWeakeningItem() {
 	}
@@ -20,6 +23,7 @@ public class EnemyWeakeningItem : SpecificCard {
 	public override void OnCast() {
         GameModel.AddItem(parent);  
         
+		weakened.Clear();
 		for (int i = 0; i < GameModel.EnemyAlliesCount(); i++) {
 			ShadowEraCard c = GameModel.GetEnemyAlly(i);
 
@@ -27,6 +31,7 @@ public class EnemyWeakeningItem : SpecificCard {
 			// killed.
 			if (c.curHealth >= 2) {
 				c.maxHealth -= 1;
+				weakened.Add(c);
 				c.Damage(1, 0.0f, null, false, true);	//fixed loss of health
 			}
 		}
@@ -39,17 +44,18 @@ public class EnemyWeakeningItem : SpecificCard {
 		if (card.curHealth <= 1) { return; }
 		
 		card.maxHealth -= 1;
+		weakened.Add(card);
 		card.Damage(1, 0.0f, null, false, true);	//fixed loss of health
 	}
 
 	public override void OnDestroyed(ShadowEraCard card) {
 		if (card != parent) { return; }
 
-		// On destruction the opposing side's allies with max health of at least 2 get +1 back.
+		// On destruction the opposing side's allies that this item weakened get +1 back.
 		for (int i = 0; i < GameModel.AlliesCount(1-parent.ownerSide); i++) {
 			ShadowEraCard c = GameModel.GetAlly(1-parent.ownerSide, i);
 
-			if (c.maxHealth >= 2) {
+			if (weakened.Contains(c)) {
 				c.maxHealth +=1;
 				c.Heal(1);
 			}

@@ -35,7 +35,7 @@ public class ex112_Test : TestCase {
 		ally1.Update(5.0f);
 		ally2.Update(5.0f);
 
-		// Ally1 loses 1 health down to 3; ally2 is at 1 and is skipped.
+		// Ally1 loses 1 health down to 3; ally2 loses its second point down to 1.
 		Assert.AreEqual(3, ally1.curHealth);
 		Assert.AreEqual(1, ally2.curHealth);
 
@@ -46,9 +46,9 @@ public class ex112_Test : TestCase {
 
 		testCard.Update(2.0f);
 
-		// Ally1 gets its health back to 4; ally2 never lost any, so it gets none.
+		// Both get back the point they lost: ally1 to 4, ally2 to 2.
 		Assert.AreEqual(4, ally1.curHealth);
-		Assert.AreEqual(1, ally2.curHealth);
+		Assert.AreEqual(2, ally2.curHealth);
 	}
 
 	[Test]
