@@ -93,7 +93,7 @@ public class EnergyDischargeSpell : SpecificCard
 
             int tempValue = (tempAlly.attack + tempAlly.curHealth);
 
-            if (tempValue < bestTargetValue)
+            if (tempValue < bestTargetValue && tempAlly.CanBeTargetedBy(parent) && tempAlly.CanBeDamaged())
             {
                 bestTarget = tempAlly;
                 bestTargetValue = tempValue;
