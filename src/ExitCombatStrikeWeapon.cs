@@ -69,6 +69,7 @@ public class ExitCombatStrikeWeapon : SpecificCard
 	}
 	public override void OnUseAbility()
 	{
+		this.usingAbility = false;
 		// The 2 damage counts as magic damage from the owner's hero, not combat damage.
 		this.targets[0].Damage(2, 0f, GameModel.GetHero(this.parent), false, false, AttackTypeEnum.Magic);
 	}

@@ -36,5 +36,7 @@ public class ExitCombatStrikeWeapon_Test : TestCase
 		this.testCard.OnUseAbility();
 		// The chosen ally must lose exactly 2 health.
 		Assert.AreEqual(enemy.maxHealth - 2, enemy.curHealth);
+		// The strike is spent: it is offered again only when the hero leaves combat once more.
+		Assert.False(this.testCard.cardScript.CanUseAbility());
 	}
 }
