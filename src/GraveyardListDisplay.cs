@@ -130,8 +130,12 @@ public class GraveyardListDisplay : MonoBehaviour {
 			
 			Graveyard = GameObject.Find ("GraveyardDisplay");
 			
-			// graveyardCard was just cleared, so this is -1 and the call below returns every
-			// listed card to the graveyard.
+			for (int i=0; i < GameModel.GraveyardCount(); i++) {
+				graveyardCard.Add (GameModel.GetGraveyard(i));
+			}
+			
+			// The top index starts at the last listed card; an empty pile gives -1 and the call
+			// below returns every listed card to the graveyard.
 			firstDisplayCard = graveyardCard.Count - 1;
 			
 			GraveyardToDisplay(firstDisplayCard);
