@@ -107,7 +107,7 @@ public class HeaderMenu : MonoBehaviour {
 			headerRatio = (float)Screen.width / 850.0f;
 		}
 		else if (Screen.width > 1148) {
-			headerRatio = (float)Screen.width / 850.0f;
+			headerRatio = 1.0f;
 		}
 		headerWidth = (int)(headerRatio * 1148);
 		headerHeight = (int)(headerRatio * 297);
@@ -580,12 +580,13 @@ public class HeaderMenu : MonoBehaviour {
 				if (GUILayout.Button("OK")) {
 					// The message is cleared before the callback runs, so a callback that calls
 					// ShowMessageOK shows its new text instead of having it wiped. The callback
-					// field is then nulled after the call, which would discard a callback the new
-					// message set.
+					// field is nulled before the call, so a callback the new message sets is
+					// kept.
 					messageOK = string.Empty;
 					if (callbackFunction != null) {
-						callbackFunction();
+						CallbackFunction cb = callbackFunction;
 						callbackFunction = null;
+						cb();
 					}
 					isShowingMessage = false;
 				}
@@ -652,8 +653,9 @@ public class HeaderMenu : MonoBehaviour {
 					if (GUILayout.Button("OK")) {
 						messageOKCancel = string.Empty;
 						if (callbackFunction != null) {
-							callbackFunction();
+							CallbackFunction cb = callbackFunction;
 							callbackFunction = null;
+							cb();
 						}
 						isShowingMessage = false;
 					}
@@ -664,8 +666,9 @@ public class HeaderMenu : MonoBehaviour {
 					if (GUILayout.Button("CANCEL")) {
 						messageOKCancel = string.Empty;
 						if (callbackCancelFunction != null) {
-							callbackCancelFunction();
+							CallbackFunction cb = callbackCancelFunction;
 							callbackCancelFunction = null;
+							cb();
 						}
 						isShowingMessage = false;
 					}
