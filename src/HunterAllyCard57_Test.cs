@@ -39,8 +39,9 @@ public class HunterAllyCard57_Test : TestCase {
 		Assert.AreEqual (1, targets.Count);
 		GameModel.EndTurn ();
 		GameModel.EndTurn ();
-		// Targets is the list taken earlier and is not fetched again, so this checks that same
+		// Targets is fetched again, so this checks the current
 		// list.
+		targets = GameModel.GetAttackTargets (null, true);
 		Assert.AreEqual (2, targets.Count);
 	}
 
