@@ -72,8 +72,8 @@ public class LargeAllyBuffItem : SpecificCard {
 		
 		// Set before the loop so UpdateAttack inside it already sees the attack bonus gone.
 		dying = true;
-		for (int i = 0; i < GameModel.AlliesCount(); i++) {
-			ShadowEraCard c = GameModel.GetAlly(i);
+		for (int i = 0; i < GameModel.AlliesCount(parent.ownerSide); i++) {
+			ShadowEraCard c = GameModel.GetAlly(parent.ownerSide, i);
 
 			if (c.castCost >= 5) {
 				c.maxHealth -= 1;

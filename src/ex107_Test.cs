@@ -50,4 +50,33 @@ public class ex107_Test : TestCase {
 		// The 99 damage sends the targeted enemy item to the graveyard.
 		Assert.True(GameModel.GraveyardContains(testItem));
 	}
+
+	/// <summary>
+	/// Destroyed on the opponent's turn, the item takes its bonus back from its owner's allies and
+	/// leaves the opponent's allies alone.
+	/// </summary>
+	[Test]
+	public void TestDestroyedOnEnemyTurn() {
+		GameModel.SetHero(new ShadowEraCard(1, 0));
+		GameModel.SetHero(new ShadowEraCard(1, 1));
+		ShadowEraCard own = new ShadowEraCard(29, 0);
+		ShadowEraCard enemy = new ShadowEraCard(29, 1);
+		GameModel.AddAlly(own);
+		GameModel.AddAlly(enemy);
+		int curAttack = own.attack;
+		int curHealth = own.curHealth;
+
+		GameModel.SetCurSide(0);
+		GameModel.AddHand(testCard);
+		GameModel.Cast(testCard);
+		GameModel.EndTurn();
+		testCard.Damage(99);
+		testCard.Update(2.0f);
+
+		Assert.AreEqual(curAttack, own.attack);
+		Assert.AreEqual(curHealth, own.curHealth);
+		Assert.AreEqual(curHealth, own.maxHealth);
+		Assert.AreEqual(curHealth, enemy.curHealth);
+		Assert.AreEqual(curHealth, enemy.maxHealth);
+	}
 }
