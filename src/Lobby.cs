@@ -81,9 +81,10 @@ public class Lobby : MonoBehaviour {
 
     // Refresh every time
     public void Update() {
-        // While the search box is open, both refresh timers pause. This keeps a half-typed name
-        // from being sent as the filter. The timers resume from where they stopped.
-        if (!showSearchBox) {
+        // While the search box or password dialog is open, both refresh timers pause. This keeps a
+        // half-typed name from being sent as the filter, and the game list from moving under the
+        // password's game. The timers resume from where they stopped.
+        if (!showSearchBox && !showPW) {
             refreshCountdown -= Time.deltaTime;
 
             if (refreshCountdown <= 0) {
