@@ -58,16 +58,18 @@ public class NegativeEffectBoostAttachment : SpecificCard {
 			// Host lost its negative effects while boosted: the attachment destroys itself, and
 			// Detatch removes the health.
 			if (parent.attachedTo != null && !parent.attachedTo.HasNegativeEffects() && hasNegativeEffects) {
-				hasNegativeEffects = false;
 				parent.Damage(99);				
 			}
 		}
 	}
 
 	public override void Detatch() {
-		parent.attachedTo.maxHealth -= 1;
-		parent.attachedTo.Damage(1, 0.0f, null, false, true);
-		parent.attachedTo.UpdateAttack();
+		if (hasNegativeEffects) {
+			hasNegativeEffects = false;
+			parent.attachedTo.maxHealth -= 1;
+			parent.attachedTo.Damage(1, 0.0f, null, false, true);
+			parent.attachedTo.UpdateAttack();
+		}
 
 		if (parent.gameObject) { parent.gameObject.transform.parent = null; }
 

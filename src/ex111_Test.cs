@@ -54,4 +54,27 @@ public class ex111_Test : TestCase {
 		Assert.AreEqual(curAttack, target.attack);
 		Assert.AreEqual(curHealth, target.curHealth);
 	}
+
+	/// <summary>
+	/// Destroyed before its host ever had a negative effect, the card takes back nothing.
+	/// </summary>
+	[SharpUnit.Test]
+	public void TestDestroyedUnused() {
+		GameModel.SetHero(new ShadowEraCard(7));
+		GameModel.SetHero(new ShadowEraCard(7, 1));
+		ShadowEraCard target = new ShadowEraCard(21);
+		GameModel.AddAlly(target);
+		int curHealth = target.curHealth;
+
+		GameModel.AddHand(testCard);
+		GameModel.Cast(testCard);
+		testCard.SetTarget(target);
+		testCard.OnCast();
+		testCard.Damage(99);
+		testCard.Update(2.0f);
+
+		Assert.AreEqual(0, target.attachedCards.Count);
+		Assert.AreEqual(curHealth, target.maxHealth);
+		Assert.AreEqual(curHealth, target.curHealth);
+	}
 }
