@@ -424,6 +424,7 @@ public class PackManager{
 				listPack.Add(pack);
 			}
 			// Always jumps back to page 0 after loading.
+			blockedInput = false;
 			DrawCards(0);
 		}
 	}
