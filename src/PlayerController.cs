@@ -266,9 +266,17 @@ private System.DateTime lastPing;
 						}
 					}
 				}
-				// Unlike Update, the ability button appears without checking the cost.
+				// As in Update, the ability button appears only when the cost can be paid.
 				if(c != null && !GameModel.HandContains(c) && c.CanUseAbility()) {
-					ability = true;
+					if(c.cardType == CardTypeEnum.Hero || c.cardType == CardTypeEnum.Weapon || c.cardType == CardTypeEnum.Armor || c.usesShadowEnergy){
+						if (c.AbilityCost() <= GameModel.GetHero().shadowEnergy) {
+							ability = true;
+						}
+					}else{
+						if(c.AbilityCost() <= GameModel.availableMana) {
+							ability = true;
+						}
+					}
 				}
 				
 				if(ability){
