@@ -572,7 +572,7 @@ public class SpecificCard {
 	public virtual float AI_ActionScore() {
 		if ( parent.cardType == CardTypeEnum.Weapon || parent.cardType == CardTypeEnum.Armor ) {
 			return AI_ActionScoreHeroItem();
-		} else if ( parent.cardType == CardTypeEnum.Ally && !CanUseAbility() ) {
+		} else if ( parent.cardType == CardTypeEnum.Ally && ( !CanUseAbility() || AbilityCost() >= 999 ) ) {
 			if ( GameModel.HandContains( parent ) ) {
 				int testAttack = parent.attack;
 				for ( int i = 0; i < GameModel.EnemyAlliesCount(); ++i ) {
