@@ -1001,9 +1001,9 @@ public class Tournament : MonoBehaviour {
 		int startRound = size > 8 ? 1 : size > 4 ? 2 : size > 2 ? 3 : 4;
 		List<int> matchesList = new List<int>();
 		int index = GetPlayerIndex(playerName, currentRound, 0);
-		// Index 2 stays 2 and index 3 becomes 4. That value is the slot looked up in the previous
+		// Index 2 becomes 3 and index 3 becomes 2. That value is the slot looked up in the previous
 		// round's match list.
-		int playerIndex = index % 2 == 0 ? index : index + 1;
+		int playerIndex = index % 2 == 0 ? index + 1 : index - 1;
 
 		matchesList.Add(GetMatchID(currentRound-1, playerIndex));
 		if(currentRound - 2 >= startRound)
