@@ -114,6 +114,7 @@ public class UpdateGame : MonoBehaviour {
 
       if(null != cardBundleLoad && cardBundleLoad.assetBundle != null) {
         Debug.Log("cards update completed");
+        percent = 100;
         // The bundle is stored statically so a later visit to this screen skips the download.
         GameManager.cardAssetBundle = cardBundleLoad.assetBundle;
       }else{
@@ -215,9 +216,10 @@ public class UpdateGame : MonoBehaviour {
     }
     // Once switchingScene is set the button is no longer drawn, so a second click cannot start
     // another scene load.
-    if (!switchingScene && !msgNews.StartsWith("Updated") && ClickButton(buttonText, buttonFrame, TextAnchor.MiddleCenter, "button_box"))
+    if (!switchingScene && ClickButton(buttonText, buttonFrame, TextAnchor.MiddleCenter, "button_box"))
     {
-      UpdateGame.Instance.StartCoroutine(doUpdate());
+      if (cardBundleLoad == null || cardBundleLoad.isDone)
+        UpdateGame.Instance.StartCoroutine(doUpdate());
 			if(buttonText == "PLAY")
 			{
 		  	if (Application.CanStreamedLevelBeLoaded("WorldMap")){
@@ -326,7 +328,7 @@ public class UpdateGame : MonoBehaviour {
 	  if (Application.CanStreamedLevelBeLoaded("WorldMap")){
 		msgUpdate = "Shadow Era is up to date.";
 	  }
-    }else if (cardBundleLoad != null) {
+    }else if (cardBundleLoad != null && !cardBundleLoad.isDone) {
       // Truncating progress*10000 before dividing keeps exactly two decimals, e.g. 0.123456 gives
       // 12.34.
       percent = (int) (cardBundleLoad.progress * 10000f) / 100f;
