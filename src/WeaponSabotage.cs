@@ -115,11 +115,11 @@ public class WeaponSabotage : SpecificCard
             if (c.gameObject != null)
             {
 
-                Transform s = c.gameObject.transform.Find("weaponDurability");
+                Transform s = c.gameObject.transform.Find("health");
                 if (s)
                 {
                     s.gameObject.active = true; 
-                    String t = "cards/attack/" + c.defense.ToString();
+                    String t = "cards/numbers/" + c.defense.ToString();
                     Texture texture = Resources.Load(t) as Texture;
                     s.renderer.material.mainTexture = texture;
                 }
