@@ -215,8 +215,9 @@ public class WorldMap : MonoBehaviour {
         questXP.Add(k);
       }
 
-      // One more spot is taken beyond the quest count; with eight quests this finds no spot left.
-      questLocs.Add(GetRandomLoc());
+      // One more spot is taken beyond the quest count when a spot is still left.
+      if (locs.Count > 0)
+        questLocs.Add(GetRandomLoc());
 
       s1 = "OK";
     }
