@@ -54,12 +54,12 @@ public class ex034_Test : TestCase
 		GameModel.Cast(adamant);
 		
 		// The armor's durability is read before the boost so the gain of exactly 1 can be checked.
-		int armorHealth = leatherArmor.durability;
-		testCard.SetTarget(leatherArmor);
+		int armorHealth = adamant.durability;
+		testCard.SetTarget(adamant);
 		testCard.OnCast();
 		hero.Update(5);
 		testCard.Update(5);
-		Assert.AreEqual(armorHealth+1, leatherArmor.durability);
+		Assert.AreEqual(armorHealth+1, adamant.durability);
 		
 		GameModel.EndTurn();
 		// The same destroy effect now only uses up the added point, so the armor survives.
