@@ -38,7 +38,7 @@ public class ex078_Test : TestCase {
         testCard.SetTarget(item);
         GameModel.Cast(testCard);
         GameModel.Update(5);
-        // After the cast, the items in play contain testCard, which is the assert as written.
-        Assert.True(GameModel.ItemsContains(testCard));
+        // After the cast, the items in play contain the revived item.
+        Assert.True(GameModel.ItemsContains(item));
     }
 }
