@@ -42,6 +42,7 @@ public class ex080_Test : TestCase {
         GameModel.AddItem(target);
         GameModel.AddAlly(testCard);
         ShadowEraCard ally = new ShadowEraCard(21, 0);
+        GameModel.AddAlly(ally);
         int attack = ally.attack;
         testCard.SetTarget(target);
         testCard.OnUseAbility();
