@@ -43,9 +43,9 @@ public class ex087_Test : TestCase
 	
 	[Test]
 	public void TestItemDestroyed() {
-		// The hero is never set with SetHero, so the energy checked here comes from this local
-		// card only.
+		// The hero is set with SetHero, so casting draws its energy from this card.
 		ShadowEraCard hero0 = new ShadowEraCard (1, 0);
+		GameModel.SetHero (hero0);
 		ShadowEraCard item0 = new ShadowEraCard (63, 1);
 		
 		int currentAvailableMana = hero0.shadowEnergy;
