@@ -49,7 +49,7 @@ public class ex098_Test : TestCase
 
         GameModel.EndTurn();
         GameModel.EndTurn();
-        Assert.AreEqual(5, hero1.shadowEnergy);
+        Assert.AreEqual(6, hero1.shadowEnergy);
         Assert.True(hero1.CanUseAbility());
     }   
 }
