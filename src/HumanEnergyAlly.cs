@@ -27,8 +27,8 @@ public class HumanEnergyAlly : SpecificCard {
 
 	// "Whenever Ator starts that turn he doesn't gain any shadow energy"
 	public override bool PreventTurnShadowEnergyGain() {
-		// Always true while this ally is in play, so its hero skips the turn-start energy gain.
-		return true;
+		// True on its owner's turn only, so only its own hero skips the turn-start energy gain.
+		return GameModel.CurSide() == parent.ownerSide;
 	}
 	
 	public override int AbilityCost() {

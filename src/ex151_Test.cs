@@ -40,7 +40,7 @@ public class ex151_Test : TestCase {
         // With the ally in play, heroA's next turn start should add nothing, keeping it at 1.
         GameModel.EndTurn();
         // A (ator's master) does not get shadow energy
-        Assert.AreEqual(1, heroB.shadowEnergy);
+        Assert.AreEqual(2, heroB.shadowEnergy);
         GameModel.EndTurn();
         Assert.AreEqual(1, heroA.shadowEnergy);
         // He gains 1 extra when ator casted
