@@ -53,6 +53,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex076_Test());
 		suite.AddAll(new ex077_Test());
 		suite.AddAll(new ex079_Test());
+		suite.AddAll(new ex080_Test());
 		suite.AddAll(new ex082_Test());
 		suite.AddAll(new ex086_Test());
 		suite.AddAll(new ex088_Test());
@@ -64,6 +65,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex094_Test());
 		suite.AddAll(new ex095_Test());
 		suite.AddAll(new ex097_Test());
+		suite.AddAll(new ex098_Test());
 		suite.AddAll(new ex099_Test());
 		suite.AddAll(new ex100_Test());
 		suite.AddAll(new ex101_Test());
@@ -127,6 +129,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new HeavyAllySlayerWeapon_Test());
 		suite.AddAll(new HeroAbilityBlockingArmorCard_Test());
 		suite.AddAll(new HunterAbilityCard59_Test());
+		suite.AddAll(new HunterAllyCard57_Test());
 		suite.AddAll(new HunterAllyCard58_Test());
 		suite.AddAll(new IceWardArmorCard_Test());
 		suite.AddAll(new ItemToAllyWeapon_Test());
