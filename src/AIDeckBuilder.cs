@@ -218,13 +218,13 @@ public class AIDeckBuilder : MonoBehaviour {
 						int k = (numCards[indexLibrary] > 1) ? 2 : 1;
 						for (int j=0; j<k; j++) {
 							GameObject selectcard = (GameObject) Instantiate(Resources.Load("BasicCard"));
-							BasicCard newCard = selectcard.GetComponent<BasicCard>() as BasicCard;
+							BasicCard newCard = selectcard.GetComponent<BasicCard>();
 							selectcard.gameObject.transform.position = new Vector3(80-col*40-(j*2),1-(j*1),-40+side*50-(j*2));
 							Transform frontTransform = selectcard.gameObject.transform.Find("Card Front");
 							if (frontTransform != null && !richTexture) {
 								frontTransform.renderer.material.color = new Color(0.3137255f, 0.3137255f, 0.7058824f);
 							}
-							newCard = selectcard.GetComponent<BasicCard>() as BasicCard;
+							newCard = selectcard.GetComponent<BasicCard>();
 							newCard.SetCard(library[indexLibrary]);
 							newCard.SetManager(gameObject);
 							cards.Add(selectcard);
@@ -332,14 +332,14 @@ public class AIDeckBuilder : MonoBehaviour {
 		deck.Sort();
 		for (int i = 0; i<deck.Count; i++) {
 			GameObject card = (GameObject) Instantiate(Resources.Load("BasicCard"));
-			BasicCard newCard = card.GetComponent<BasicCard>() as BasicCard;
+			BasicCard newCard = card.GetComponent<BasicCard>();
 			newCard.SetCard(deck[i]);
 			newCard.SetManager(gameObject);
 			deckCards.Add(card);
 		}
 		if (deck.Count == 0) {
 			GameObject card = (GameObject) Instantiate(Resources.Load("BasicCard"));
-			BasicCard newCard = card.GetComponent<BasicCard>() as BasicCard;
+			BasicCard newCard = card.GetComponent<BasicCard>();
 			sizeX = sizeY = 1.2f;
 			lowerRight = topLeft;
 			card.gameObject.transform.localScale = new Vector3(sizeX,1,sizeY);
@@ -594,7 +594,7 @@ public class AIDeckBuilder : MonoBehaviour {
 		// The top margin scales with screen height, using 620 pixels as the reference: 230 on a
 		// 620-pixel screen, 460 on 1240.
 		float offset = (Screen.height/620.0f);
-		topMargin = (int)((float)topMargin * offset);
+		topMargin = (int)(topMargin * offset);
 		if (deck.Count != 0) {
 			bool lastHideUnusable = hideUnusable;
 			hideUnusable = GUI.Toggle(new Rect(30*scale, topMargin, 120*scale, 25*scale), hideUnusable, "Hide Unusable");

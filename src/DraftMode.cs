@@ -347,7 +347,7 @@ public class DraftMode : MonoBehaviour {
 		// hundreds
 		if (number >= 100) {
 			needHundred = true;
-			int k = (int)(number / 100);
+			int k = number / 100;
 			number -= k * 100;
 			pos = card.transform.position;
 			pos.x = pos.x - 6;
@@ -362,7 +362,7 @@ public class DraftMode : MonoBehaviour {
 		// needHundred forces a tens digit when a hundreds digit was drawn, so that 105 shows as
 		// "1","0","5" and not "1","5".
 		if (number >= 10 || needHundred) {
-			int k = (int)(number / 10);
+			int k = number / 10;
 			number -= k * 10;
 			pos = card.transform.position;
 			pos.x = pos.x - 10;
@@ -376,7 +376,7 @@ public class DraftMode : MonoBehaviour {
 		}		
 		// ones
 		pos = card.transform.position;
-		int l = (int)(number % 10);
+		int l = number % 10;
 		pos.x = pos.x - 14;
 		pos.y ++;
 		pos.z = pos.z - 21;

@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour {
             if (_instance == null) {
                 Debug.Log("Creating new GameManager object...");
                 GameObject gameObject = new GameObject("GameManager");
-                _instance = gameObject.AddComponent<GameManager>() as GameManager;
+                _instance = gameObject.AddComponent<GameManager>();
                 _instance.Init();
             }
             return _instance;
@@ -1201,7 +1201,7 @@ public class GameManager : MonoBehaviour {
     public static int ExpForNextLevel(int curLevel) {
         int level = curLevel-1;
         int retVal = (50*level*level+200*level+100);
-        retVal = (int)((int)(retVal/100.0f))*100;
+        retVal = (int)(retVal/100.0f)*100;
         return retVal;
     }
 
