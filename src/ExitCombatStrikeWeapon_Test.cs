@@ -29,9 +29,9 @@ public class ExitCombatStrikeWeapon_Test : TestCase
 		GameModel.AddAlly(enemy);
 		GameModel.AddHand(this.testCard);
 		GameModel.Cast(this.testCard);
-		// Attacking the enemy hero puts the game into the targeting state, checked as 5.
+		// Attacking the enemy hero puts the game into the targeting state.
 		GameModel.Attack(hero, enemyHero);
-		Assert.AreEqual(5, (int)GameModel.CurGameState());
+		Assert.True(GameModel.CurGameState() == GameModel.GameStateType.target);
 		this.testCard.SetTarget(enemy);
 		this.testCard.OnUseAbility();
 		// The chosen ally must lose exactly 2 health.
