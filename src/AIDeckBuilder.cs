@@ -13,7 +13,7 @@ public class AIDeckBuilder : MonoBehaviour {
 	private int maxPage;
 	private int currentDeck;
 	private bool blockedInput;
-	private bool isDrugged;
+	private bool isDragged;
 	private bool initialized;
 	private List<GameObject> cards = new List<GameObject>();
 	private List<GameObject> deckCards = new List<GameObject>();
@@ -584,7 +584,7 @@ public class AIDeckBuilder : MonoBehaviour {
 			}
 		}
 		
-		if (blockedInput || isDrugged || sTween.IsMoving(clickedLastCard)) {
+		if (blockedInput || isDragged || sTween.IsMoving(clickedLastCard)) {
 			return;
 		}
 		
@@ -757,7 +757,7 @@ public class AIDeckBuilder : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
 			return;
 		}
-		if (!blockedInput && !isDrugged) {
+		if (!blockedInput && !isDragged) {
 			if (deckCards.IndexOf(card) >= 0) {
 				currentDeck = deckCards.IndexOf(card);
 				ScrollDeck();
@@ -779,7 +779,7 @@ public class AIDeckBuilder : MonoBehaviour {
 			clickOffset = card.transform.position - point;
 			firstPosition = card.transform.position;
 		}
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	public void OnMouseDrag(GameObject card) {
@@ -799,16 +799,16 @@ public class AIDeckBuilder : MonoBehaviour {
 			// If either coordinate still equals its start value, the move counts as a tap, not a
 			// drag. Mouse-up relies on this to tell viewing a card apart from dropping it.
 			if (lastPosition.x == firstPosition.x || lastPosition.z == firstPosition.z ) {
-				isDrugged = false;
+				isDragged = false;
 				return;
 			}
 		}
-		isDrugged = true;
+		isDragged = true;
 	}
 	
 	public void OnMouseUp(GameObject card) {
 		int cardNumber = card.gameObject.GetComponent<BasicCard>().cardNumberAndSet;
-		if(!blockedInput && !isDrugged) {
+		if(!blockedInput && !isDragged) {
 			if (!sTween.IsMoving(card)) {
 				int id = deckCards.IndexOf(card);
 				// The first tap on a deck card that is not selected only scrolls to it. A second
@@ -842,7 +842,7 @@ public class AIDeckBuilder : MonoBehaviour {
 				}
 				blockedInput = false;
 			}
-		} else if (!blockedInput && isDrugged) {
+		} else if (!blockedInput && isDragged) {
 			// A drop inside the deck band (z between -90 and -20) adds the card when CheckCard
 			// allows it. Dragging a deck card out of the band removes it, and any other drop sends
 			// the card back.
@@ -911,7 +911,7 @@ public class AIDeckBuilder : MonoBehaviour {
 				}
 			}
 		}
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	public void OnSwipeLeft(float y) {

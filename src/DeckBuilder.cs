@@ -27,7 +27,7 @@ public class DeckBuilder : MonoBehaviour
     int maxPage;
     int currentDeck;//index cua card hien tai
     bool blockedInput;//co can xu ly input hay khong, co dang o che do xem card hien tai, card dang drag dang drap vao deck, card dang hien thong bao.
-    bool isDrugged;//Dang drag mot card
+    bool isDragged;//Dang drag mot card
     bool initialized;
     Transform dragCardTran;
     bool onPress;
@@ -792,7 +792,7 @@ public class DeckBuilder : MonoBehaviour
             }
         }
 
-        if (blockedInput || isDrugged || sTween.IsMoving(clickedLastCard))
+        if (blockedInput || isDragged || sTween.IsMoving(clickedLastCard))
         {
             return;
         }
@@ -1461,7 +1461,7 @@ public class DeckBuilder : MonoBehaviour
             return;
         }
 
-        if (!blockedInput && !isDrugged && deckCards.IndexOf(card) >= 0)//draged card out of deck
+        if (!blockedInput && !isDragged && deckCards.IndexOf(card) >= 0)//draged card out of deck
         {
             currentDeck = deckCards.IndexOf(card);
             ScrollDeck();
@@ -1490,7 +1490,7 @@ public class DeckBuilder : MonoBehaviour
             onPressTime = 0;
             dragCardTran = card.transform;
         }
-        isDrugged = false;
+        isDragged = false;
     }
 
     public void OnMouseUp(GameObject card)
@@ -1509,15 +1509,15 @@ public class DeckBuilder : MonoBehaviour
             // axes counts as a drag.
             if (lastPosition.x == firstPosition.x || lastPosition.z == firstPosition.z)//simple click=>if different then drug to new position
             {
-                isDrugged = false;
+                isDragged = false;
             }
             else
             {
-                isDrugged = true;
+                isDragged = true;
             }
         }
         int cardNumber = card.gameObject.GetComponent<BasicCard>().cardNumberAndSet;
-        if (!blockedInput && !isDrugged)
+        if (!blockedInput && !isDragged)
         {
             if (!sTween.IsMoving(card))//click
             {
@@ -1563,7 +1563,7 @@ public class DeckBuilder : MonoBehaviour
                 card.GetComponent<UIDragObject>().enabled = true;
             }
         }
-        else if (!blockedInput && isDrugged)
+        else if (!blockedInput && isDragged)
         {
             // A drop counts as adding to the deck only inside the deck band (z between -90 and
             // -20), and only for cards passing CheckCard; a deck card dropped there stays.
@@ -1684,7 +1684,7 @@ public class DeckBuilder : MonoBehaviour
                 }
             }
         }
-        isDrugged = false;
+        isDragged = false;
     }
 
     public void OnSwipeLeft(float y)

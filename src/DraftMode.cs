@@ -42,7 +42,7 @@ public class DraftMode : MonoBehaviour {
 	private Vector3 firstPosition = new Vector3(0, 0, 0);
 	public string mode = string.Empty;
 	public static string pw = string.Empty;
-	private bool isDrugged = false;
+	private bool isDragged = false;
 	
 	// for draging
 	private Vector3 clickOffset;
@@ -653,7 +653,7 @@ public class DraftMode : MonoBehaviour {
 			}
 		}
 		
-		if (blockedInput == true || isDrugged == true || sTween.IsMoving(clickedLastCard) == true) {
+		if (blockedInput == true || isDragged == true || sTween.IsMoving(clickedLastCard) == true) {
 			return;
 		}
 
@@ -1186,7 +1186,7 @@ public class DraftMode : MonoBehaviour {
 				return;
 			}
 			if (blockedInput == false) {
-				if (isDrugged == false) {
+				if (isDragged == false) {
 					if (deckCards.IndexOf(card) >= 0) {
 						currentDeck = deckCards.IndexOf(card);
 						ScrollDeck();
@@ -1225,7 +1225,7 @@ public class DraftMode : MonoBehaviour {
 				}
 			}
 			
-			isDrugged = false;
+			isDragged = false;
 		}
 	}
 	
@@ -1243,14 +1243,14 @@ public class DraftMode : MonoBehaviour {
 				// Either axis unchanged counts as a click and not a drag; both axes must move for
 				// a drag.
 				if (lastPosition.x == firstPosition.x || lastPosition.z == firstPosition.z) {
-					isDrugged = false;
+					isDragged = false;
 				} else {
-					isDrugged = true;
+					isDragged = true;
 				}
 			}
 			
 			int cardNumberAndSet = card.gameObject.GetComponent<BasicCard>().cardNumberAndSet;
-			if (blockedInput == false && isDrugged == false) {
+			if (blockedInput == false && isDragged == false) {
 				if (sTween.IsMoving(card) == false) {
 					int position = deckCards.IndexOf(card);
 					// The first click on an unfocused deck card only focuses it, and a second
@@ -1291,7 +1291,7 @@ public class DraftMode : MonoBehaviour {
 					
 					card.GetComponent<UIDragObject>().enabled = true;
 				}
-			} else if (blockedInput == false && isDrugged == true) {
+			} else if (blockedInput == false && isDragged == true) {
 				// Dropping in the deck strip (z between -90 and -20) adds the card if it is
 				// allowed. A deck card dropped there snaps back, and a deck card dropped anywhere
 				// else is removed.
@@ -1310,7 +1310,7 @@ public class DraftMode : MonoBehaviour {
 				}
 			}
 			
-			isDrugged = false;
+			isDragged = false;
 		}
 	}
 

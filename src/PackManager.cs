@@ -25,7 +25,7 @@ public class PackManager{
 	private int currentPage, maxPage;
 	
 	private bool blockedInput = false;
-	private bool isDrugged;
+	private bool isDragged;
 	
 	/// <summary>
 	/// One server-loaded pack, built from a single record whose fields are split on ';'.
@@ -348,7 +348,7 @@ public class PackManager{
 	/// sends it back to its stored grid position.
 	/// </summary>
 	public void OnMouseUp (GameObject card) {
-		if(!blockedInput && !isDrugged && !Merchant.showingBuyCrystals){
+		if(!blockedInput && !isDragged && !Merchant.showingBuyCrystals){
 			if(!sTween.IsMoving(card)) {
 				int index = card.gameObject.GetComponent<BasicCard>().cardNumberAndSet;
 				
@@ -375,10 +375,10 @@ public class PackManager{
 				sTween.moveTo(card, 0.5F, 0, firstPosition);
 				blockedInput = false;
 			}
-		}else if(!blockedInput && isDrugged) {
+		}else if(!blockedInput && isDragged) {
 			sTween.moveTo(card, 0.5F, 0, firstPosition);
 		}
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	public void OnSwipeLeft(float y) {}

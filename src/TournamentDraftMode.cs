@@ -43,7 +43,7 @@ public class TournamentDraftMode
 	private int currentDeck;
 	
 	private bool blockedInput;
-	private bool isDrugged;
+	private bool isDragged;
 	private Vector3 lastPosition = new Vector3(0.0f, 0.0f, 0.0f);
 	private Vector3 firstPosition = new Vector3(0.0f, 0.0f, 0.0f);
 	private Vector3 clickOffset;
@@ -694,7 +694,7 @@ public class TournamentDraftMode
 		
 		// While a card is shown, dragged or moving, page and scroll buttons are hidden, so the
 		// library cannot be redrawn under it.
-		if (blockedInput || isDrugged || sTween.IsMoving(clickedLastCard)) return;
+		if (blockedInput || isDragged || sTween.IsMoving(clickedLastCard)) return;
 		
 		if (HeaderMenu.IsShowingMessage()) return;
 		
@@ -1230,7 +1230,7 @@ public class TournamentDraftMode
 		DrawDeckButtons();
 		DrawSearchCardType (guiScale);
 		
-		if (blockedInput || isDrugged || sTween.IsMoving(clickedLastCard)) return;
+		if (blockedInput || isDragged || sTween.IsMoving(clickedLastCard)) return;
 		
 		int _left = (Screen.width - 180 * guiScale) / 2;
 		
@@ -1361,7 +1361,7 @@ public class TournamentDraftMode
 			
 			firstPosition = card.transform.position;
 		}
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	public void OnMouseDrag(GameObject card) {
@@ -1386,11 +1386,11 @@ public class TournamentDraftMode
 			// The move does not count as a drag while either coordinate still equals the starting
 			// one.
 			if (lastPosition.x == firstPosition.x || lastPosition.z == firstPosition.z) {
-				isDrugged = false;
+				isDragged = false;
 				return;
 			}
 		}
-		isDrugged = true;
+		isDragged = true;
 	}
 	
 	public void OnMouseUp(GameObject card) {
@@ -1398,7 +1398,7 @@ public class TournamentDraftMode
 		int cardNumberAndSet = card.gameObject.GetComponent<BasicCard>().cardNumberAndSet;
 		if (cardNumberAndSet == 0) return;
 		
-		if (!blockedInput && !isDrugged) {
+		if (!blockedInput && !isDragged) {
 			// refuse to move while moving
 			if (!sTween.IsMoving(card)) {
 				// if in deck and not in glory position
@@ -1438,7 +1438,7 @@ public class TournamentDraftMode
 				}
 				blockedInput = false;
 			}
-		} else if (!blockedInput && isDrugged) {
+		} else if (!blockedInput && isDragged) {
 			// drag and drop to add card
 			if (lastPosition.z > -90 && lastPosition.z < -20 && CheckCard(cardNumberAndSet)) {
 				if (deckCards.Contains(card)) {
@@ -1459,7 +1459,7 @@ public class TournamentDraftMode
 		}
 		
 		// reset dragging flag
-		isDrugged = false;
+		isDragged = false;
 	}
 	
 	/// <summary>
