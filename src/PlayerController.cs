@@ -89,18 +89,8 @@ private System.DateTime lastPing;
 						attacking = true;
 					}
 				}
-				if(c != null && !GameModel.HandContains(c) && c.CanUseAbility()) {
-					// Heroes, weapons, armor and cards that use shadow energy pay from the hero's
-					// shadow energy; all other cards pay from available mana.
-					if(c.cardType == CardTypeEnum.Hero || c.cardType == CardTypeEnum.Weapon || c.cardType == CardTypeEnum.Armor || c.usesShadowEnergy){
-						if (c.AbilityCost() <= GameModel.GetHero().shadowEnergy) {
-							ability = true;
-						}
-					}else{
-						if(c.AbilityCost() <= GameModel.availableMana) {
-							ability = true;
-						}
-					}
+				if(c != null && !GameModel.HandContains(c) && c.CanUseAbility() && CanPayAbility(c)) {
+					ability = true;
 				}
 				
 				// When an ability shares the card with cast or attack, the two buttons split the
@@ -175,6 +165,17 @@ private System.DateTime lastPing;
 				lastPing = System.DateTime.Now;
 			}
 		}
+	}
+
+	/// <summary>
+	/// Heroes, weapons, armor and cards that use shadow energy pay from the hero's shadow energy;
+	/// all other cards pay from available mana.
+	/// </summary>
+	bool CanPayAbility(ShadowEraCard c) {
+		if(c.cardType == CardTypeEnum.Hero || c.cardType == CardTypeEnum.Weapon || c.cardType == CardTypeEnum.Armor || c.usesShadowEnergy){
+			return c.AbilityCost() <= GameModel.GetHero().shadowEnergy;
+		}
+		return c.AbilityCost() <= GameModel.availableMana;
 	}
 
 	public override void OnGUI()
@@ -267,16 +268,8 @@ private System.DateTime lastPing;
 					}
 				}
 				// As in Update, the ability button appears only when the cost can be paid.
-				if(c != null && !GameModel.HandContains(c) && c.CanUseAbility()) {
-					if(c.cardType == CardTypeEnum.Hero || c.cardType == CardTypeEnum.Weapon || c.cardType == CardTypeEnum.Armor || c.usesShadowEnergy){
-						if (c.AbilityCost() <= GameModel.GetHero().shadowEnergy) {
-							ability = true;
-						}
-					}else{
-						if(c.AbilityCost() <= GameModel.availableMana) {
-							ability = true;
-						}
-					}
+				if(c != null && !GameModel.HandContains(c) && c.CanUseAbility() && CanPayAbility(c)) {
+					ability = true;
 				}
 				
 				if(ability){
