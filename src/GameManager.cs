@@ -1226,7 +1226,7 @@ public class GameManager : MonoBehaviour {
         if (isOffline) return;
 
         Instance.callbackObject = callback;
-        Instance.StartCoroutine(Instance._Login(name, Md5Sum(password)));
+        Instance.StartCoroutine(Instance._Login(name, password));
     }
 
     public static void LoginRefresh() {

@@ -38,7 +38,10 @@ public class LoginScreen : MonoBehaviour {
 		am.Play("MainTheme");
 		
 		email = PlayerPrefs.GetString("email");
+		// The password itself is kept only by earlier versions; a remembered one is now its MD5.
 		password = PlayerPrefs.GetString("password");
+		if (password == string.Empty)
+			password = PlayerPrefs.GetString("md5");
 		yield return 0;
 		yield return 0;
 		
@@ -224,7 +227,9 @@ public class LoginScreen : MonoBehaviour {
 				inProgress = true;
 				message = "Contacting server...";
 				GameManager.isOffline = false;
-				GameManager.Login(email,password, gameObject);
+				// A remembered password is kept as its MD5, which is sent as it is.
+				bool remembered = password != string.Empty && password == PlayerPrefs.GetString("md5");
+				GameManager.Login(email, remembered ? password : GameManager.Md5Sum(password), gameObject);
 			}
 			h += 40*gui;
 			GUI.Label(new Rect(w,h,300*gui, 20*gui), message, centered);
@@ -348,12 +353,14 @@ public class LoginScreen : MonoBehaviour {
 			if( remember )
 			{
 				PlayerPrefs.SetString("email",email);
-				PlayerPrefs.SetString("password",password);	
+				PlayerPrefs.SetString("password",string.Empty);
+				PlayerPrefs.SetString("md5",GameManager.Instance.password);
 			}
 			else
 			{
 				PlayerPrefs.SetString("email",string.Empty);
 				PlayerPrefs.SetString("password",string.Empty);
+				PlayerPrefs.SetString("md5",string.Empty);
 			}
 			message = "OK. Loading...";
 

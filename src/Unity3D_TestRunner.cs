@@ -133,6 +133,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new HunterAllyCard58_Test());
 		suite.AddAll(new IceWardArmorCard_Test());
 		suite.AddAll(new ItemToAllyWeapon_Test());
+		suite.AddAll(new LoginScreen_Test());
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
