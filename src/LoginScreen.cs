@@ -93,7 +93,6 @@ public class LoginScreen : MonoBehaviour {
 					}
 					else
 					{
-						switchingScene = true;
 						if (GameManager.GetPlayerLibrary().Count==0)
 						{
 							int progress = (int)(100*Application.GetStreamProgressForLevel("Choose"));
@@ -113,6 +112,7 @@ public class LoginScreen : MonoBehaviour {
 						}
 						else
 						{
+							switchingScene = true;
 							GameManager.LoadScene("Loading");
 						}
 					}
