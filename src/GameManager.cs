@@ -328,7 +328,7 @@ public class GameManager : MonoBehaviour {
                     }
                 }
             } 
-            else if (T.phase == TouchPhase.Moved) {
+            else if (T.phase == TouchPhase.Moved && isCardDraging) {
                 cardDragingObj.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
             }            
              
