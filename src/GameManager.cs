@@ -1859,7 +1859,7 @@ public class GameManager : MonoBehaviour {
     }
 
     public static int MerchantInventory(int cardNumber) {
-        return (int)Instance.merchantInventory[cardNumber];
+        return Instance.merchantInventory.ContainsKey(cardNumber) ? (int)Instance.merchantInventory[cardNumber] : 0;
     }
 
     // get cards available for purchase

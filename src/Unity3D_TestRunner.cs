@@ -121,6 +121,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new DrawOnEnergyArmor_Test());
 		suite.AddAll(new DurabilityDrainWeapon_Test());
 		suite.AddAll(new ExitCombatStrikeWeapon_Test());
+		suite.AddAll(new GameManager_Test());
 		suite.AddAll(new GameModel_Test());
 		suite.AddAll(new GraveyardAvoidingStrikeCard_Test());
 		suite.AddAll(new GraveyardShieldAlly_Test());
