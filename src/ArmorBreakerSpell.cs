@@ -35,8 +35,8 @@ public class ArmorBreakerSpell:SpecificCard
         for (int i=0;i<GameModel.EnemyItemsCount();i++)
         {
             ShadowEraCard card=GameModel.GetEnemyItem(i);
-            if (card.cardType == CardTypeEnum.Armor
-            ||card.cardType == CardTypeEnum.Weapon)
+            if (card.CanBeTargetedBy(parent) && (card.cardType == CardTypeEnum.Armor
+            ||card.cardType == CardTypeEnum.Weapon))
                 tgts.Add(card);
         }
         return tgts;
