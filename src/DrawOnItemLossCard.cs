@@ -27,8 +27,8 @@ public class DrawOnItemLossCard : SpecificCard {
     {
       return;
     }//if
-    // Draws for the side whose turn it is, which need not be the owner of this item.
-    GameModel.Draw(GameModel.CurSide());
+    // Draws for the owner of this item, on either side's turn.
+    GameModel.Draw(parent.ownerSide);
   }//OnDestroyed
   public override int GetSummoningCostIncrease(ShadowEraCard card)
   {

@@ -24,7 +24,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		// silently drops that class's tests from the run, and nothing here checks that every card
 		// set is listed.
 		// Card set tests are listed by number: the expansion cards ex014 through ex037, ex067
-		// through ex125 and ex150 through ex152.
+		// through ex125, ex127 and ex150 through ex152.
 		suite.AddAll(new AI_Test());
 		suite.AddAll(new ex014_Test());
 		suite.AddAll(new ex015_Test());
@@ -93,6 +93,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new ex123_Test());
 		suite.AddAll(new ex124_Test());
 		suite.AddAll(new ex125_Test());
+		suite.AddAll(new ex127_Test());
 		suite.AddAll(new ex150_Test());
 		suite.AddAll(new ex151_Test());
 		// Tests named after the card class they test, in alphabetical order, including the test
