@@ -50,6 +50,7 @@ public class Playmat : MonoBehaviour {
 		Vector3 v = new Vector3();
 		
 		//stacking order used when the hand is not shown face up
+		int[] order8 = new int[]{3, 6, 4, 2, 1, 0, 5, 7};
 		int[] order7 = new int[]{3, 6, 4, 2, 1, 0, 5};
 		int[] order6 = new int[]{3, 4, 2, 1, 0, 5};
 		int[] order5 = new int[]{3, 4, 2, 1, 0};
@@ -57,6 +58,8 @@ public class Playmat : MonoBehaviour {
 		int[] order3 = new int[]{2, 0, 1};
 		
 		//x and z offsets of each card, per hand size
+		int[] xOffsets8 = new int[]{60, 43, 26, 9, -9, -26, -43, -60};
+		int[] zOffsets8 = new int[]{16, 9, 4, 1, 1, 4, 9, 16};
 		int[] xOffsets7 = new int[]{60, 40, 20, 0, -20, -40, -60};
 		int[] zOffsets7 = new int[]{16, 7, 2, 0, 2, 7, 16};
 		int[] xOffsets6 = new int[]{60, 36, 12, -12, -36, -60};
@@ -87,9 +90,13 @@ public class Playmat : MonoBehaviour {
 		if (GameManager.Instance.playerName == "*Tester")
 			faceUp = true;
 		
-		// Hands of 7 down to 3 cards have no entry here for 8; a count above 7 falls to the
-		// single-card tables, where any i above 0 is out of range.
-		if (count == 7) {
+		if (count == 8) {
+			xOffsets = xOffsets8;
+			zOffsets = zOffsets8;
+			if (!faceUp)
+				i = order8[i];
+		}
+		else if (count == 7) {
 			xOffsets = xOffsets7;
 			zOffsets = zOffsets7;
 			// When face down, i is remapped through the order table before it picks the offsets
@@ -348,9 +355,8 @@ public class Playmat : MonoBehaviour {
 		//if this card is the top of the deck and we should display it,
 		//display it
 		int savedSide = GameModel.CurSide();
-		// The deck count is read for the side that was current on entry, before switching to side
-		// 0; the top-card check uses that count.
-		int deckCount = GameModel.DeckCount();
+		// The top-card check uses side 0's deck count, whichever side is current.
+		int deckCount = GameModel.DeckCount(0);
 		GameModel.SetCurSide(0);
 		if (side == 0 && i == deckCount-1 && GameModel.CanViewTopCard() && !GameManager.mpIsObserving) {
 			// The visible top card is lifted higher than the 0.2 deck spacing so it shows above
@@ -366,7 +372,7 @@ public class Playmat : MonoBehaviour {
 		bool flipped = false;
 		
 		int savedSide = GameModel.CurSide();
-		int deckCount = GameModel.DeckCount();
+		int deckCount = GameModel.DeckCount(0);
 		GameModel.SetCurSide(0);
 		// Must keep the same condition as DeckLocation so the lifted top card is also the one
 		// turned face up.

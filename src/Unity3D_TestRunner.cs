@@ -139,6 +139,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new LowCostItemBanishCard_Test());
 		suite.AddAll(new NegativeEffectCleanser_Test());
 		suite.AddAll(new OpposingHighCostBoostAlly_Test());
+		suite.AddAll(new Playmat_Test());
 		suite.AddAll(new PriestAbilityCard64_Test());
 		suite.AddAll(new PriestAbilityCard65_Test());
 		suite.AddAll(new PriestAllyCard63_Test());
