@@ -133,14 +133,17 @@ public class TargetedStrikeCard : SpecificCard
 		return targets[index];
 	}
 	/// <summary>
-	/// Listed cards score ±10 and the rest 0. Sign flips for the enemy side: our "good" card scores
-	/// +10, an enemy's -10, so the AI prefers enemy good cards and our own bad ones.
+	/// Listed cards score ±10 and the rest 0. The "good" list holds curses, freezes, poisons, fires
+	/// and webs, which hurt the card they sit on; the "bad" list holds boosts and shields. Sign flips
+	/// for the enemy side, the side of the card the attachment sits on: a "good" card on our side
+	/// scores +10, on the enemy's -10, so the AI strikes good cards on its own side and bad ones on
+	/// the enemy's.
 	/// </summary>
 	private float score(ShadowEraCard card)
 	{
 		float sideScore;
 
-		if (card.ownerSide == parent.ownerSide)
+		if (card.attachedTo.ownerSide == parent.ownerSide)
 		{
 			sideScore = 1f;
 		}

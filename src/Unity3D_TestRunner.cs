@@ -154,6 +154,7 @@ public class Unity3D_TestRunner : MonoBehaviour {
 		suite.AddAll(new SoloAllyBow_Test());
 		suite.AddAll(new StealthGrantingArmorCard_Test());
 		suite.AddAll(new SuppressingAlly_Test());
+		suite.AddAll(new TargetedStrikeCard_Test());
 		suite.AddAll(new TimedBombCard_Test());
 		suite.AddAll(new TurnEndResourceCard_Test());
 		suite.AddAll(new UncommonMageAllyCard_Test());
