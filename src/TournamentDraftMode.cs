@@ -863,9 +863,10 @@ public class TournamentDraftMode
 	}
 	
 	/// <summary>
-	/// Runs when deck-building time expires. It adds a random usable hero if none is chosen, then
-	/// fills the deck to 30 from usable non-hero cards weighted by their copy counts, and sends the
-	/// deck as a comma-separated list.
+	/// Runs when deck-building time expires. It adds a random usable hero if none is chosen (any
+	/// hero when none has 29 usable cards), then fills the deck to 30 from usable non-hero cards
+	/// weighted by their copy counts, at most four of a card, and sends the deck as a
+	/// comma-separated list.
 	/// </summary>
 	public void ChooseRandomDeck() {
 		choosingTime = 0f;
@@ -875,6 +876,9 @@ public class TournamentDraftMode
 				if (CheckCard(i)) {
 					availableHeroes.Add(i);
 				}
+			}
+			if (availableHeroes.Count == 0) {
+				availableHeroes.Add(UnityEngine.Random.Range(1, 21));
 			}
 			int pick = UnityEngine.Random.Range(0, availableHeroes.Count);
 			deck.Add(availableHeroes[pick]);
@@ -887,9 +891,11 @@ public class TournamentDraftMode
 				}
 			}
 		}
-		while (deck.Count < 30) {
+		while (deck.Count < 30 && availableCards.Count > 0) {
 			int pick = UnityEngine.Random.Range(0, availableCards.Count);
-			deck.Add(availableCards[pick]);
+			if (CheckCard(availableCards[pick])) {
+				deck.Add(availableCards[pick]);
+			}
 			availableCards.RemoveAt(pick);
 		}
 		
@@ -922,7 +928,7 @@ public class TournamentDraftMode
 			if (choosingTime <= 0) {
 				if (state == StateEnum.chooseLibrary) {
 					ChooseRandomLibraryCard();
-				} else if (state == StateEnum.chooseDeck && deck.Count < 30) {
+				} else if (state == StateEnum.chooseDeck) {
 					ChooseRandomDeck();
 				}
 			}
@@ -1440,7 +1446,8 @@ public class TournamentDraftMode
 			}
 		} else if (!blockedInput && isDragged) {
 			// drag and drop to add card
-			if (lastPosition.z > -90 && lastPosition.z < -20 && CheckCard(cardNumberAndSet)) {
+			// A deck card dropped inside the deck area stays in the deck.
+			if (lastPosition.z > -90 && lastPosition.z < -20 && (deckCards.Contains(card) || CheckCard(cardNumberAndSet))) {
 				if (deckCards.Contains(card)) {
 					sTween.moveTo(card, 0.5f, 0,  firstPosition);
 					sTween.moveTo(selectEffect, 0.5f, 0,  firstPosition);

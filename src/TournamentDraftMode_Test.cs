@@ -127,6 +127,22 @@ public class TournamentDraftMode_Test : TestCase
 	}
 
 	[Test]
+	public void TestDeckCardDroppedInTheDeckStays()
+	{
+		EndPicks(71, 30);
+		draft.AddCardToDeck(5);
+		for (int i = 0; i < 4; i++) {
+			draft.AddCardToDeck(71);
+		}
+		// A short drag of a deck card (the hero, or a fourth copy), dropped inside the deck area.
+		typeof(TournamentDraftMode).GetField("isDragged", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(draft, true);
+		typeof(TournamentDraftMode).GetField("lastPosition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(draft, new Vector3(0, 4, -50));
+		List<GameObject> deckCards = (List<GameObject>)typeof(TournamentDraftMode).GetField("deckCards", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(draft);
+		draft.OnMouseUp(deckCards[0]);
+		Assert.AreEqual(5, Deck().Count);
+	}
+
+	[Test]
 	public void TestRemovingTheHeroClearsTheDeck()
 	{
 		EndPicks(71, 30);
