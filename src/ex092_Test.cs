@@ -123,6 +123,8 @@ public class ex092_Test : TestCase
 		Assert.True(testCard.GetTargets().Contains(card4));
 		Assert.True(testCard.GetTargets().Contains(card6));
 		testCard.SetTarget(card6);
+		// A fixed seed makes the shuffle the same every run; with this one it changes the order.
+		UnityEngine.Random.seed = 2;
 		testCard.OnUseAbility();
 		
 		// The card moves to the deck only after Update.
@@ -135,8 +137,7 @@ public class ex092_Test : TestCase
 		
 		//Check random, very very small probability equal
 		int count = 0;
-		// The deck order must differ from the order in which the cards were added. A shuffle that
-		// keeps the same order by chance fails this check, though rarely.
+		// The deck order must differ from the order in which the cards were added.
 		for (int i = 0; i < allowed.Count; i++) {
 			if (allowed[i] != GameModel.GetDeck(i).cardNumber) {
 				count++;
